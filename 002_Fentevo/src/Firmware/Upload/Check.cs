@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace Fentevo.Firmware.Upload
+{
+class Check
+{
+  public bool IsIpOk(string IP, ref int length)
+  {
+    bool result = true;
+
+    StringBuilder str = new StringBuilder();
+    str.Append(IP);
+    int i;
+    int index = i = 0;
+    while (result && i < 4)
+    {
+      result = parse(IP, ref index);
+      length = index;
+      i++;
+    }
+    return result;
+  }
+
+  /// <summary>
+  /// Accepts a decimal value from 0 to 255; on any successful integer parse, length is set to the
+  /// text length.
+  /// </summary>
+  public bool IsAddressOk(string s, ref int length)
+  {
+    bool result = false;
+    int val;
+
+    if (Int32.TryParse(s, out val))
+    {
+      if (val >= 0 && val < 256)
+        result = true;
+        length = s.Length;
+    }
+    return result;
+  }
+
+  /// <summary>
+  /// Validates the octet starting at offset i and moves i past the following '.' or ','.
+  /// </summary>
+  private bool parse(string IP, ref int i)
+  {
+    bool result = true;
+
+    int index, j;
+    index = j = 0;
+
+    System.Text.StringBuilder str = new System.Text.StringBuilder();
+    str.Append(IP);
+    str.Remove(0, i);
+
+    while (j < str.Length && str.ToString()[j] != '.' && str.ToString()[j] != ',')
+    {
+      char test = str.ToString()[j];
+      j++;
+    }
+
+    bool bResult = result = IsAddressOk(str.Remove(j, str.Length - j).ToString(), ref index);
+
+    i = i + (j + 1);
+
+    return result;
+  }
+}
+}
