@@ -68,7 +68,7 @@ namespace Fentevo.Firmware.Upload
                 return;
             }
 
-            this.chbDisableV7.Enabled = Controller.CommLine.Protocol == CommunicationProtocol.FentevoV7and9;
+            this.chbDisableV7.Enabled = Controller.CommLine.Protocol == CommunicationProtocol.Classic;
             this.chbDisableV7.Checked = Settings.Get("FlagsDisableV7", 0) > 0;
             this.cmbType.SelectedItem = Settings.Get("DeviceType", ControllerDeviceType.UnknownController);
             this.cmbSubType.SelectedItem = Settings.Get("DeviceSubtype", ControllerDeviceSubType_TableReader.Unknown);

@@ -13,10 +13,8 @@ using System.Xml;
 using Fentevo.FentevoLib;
 using Fentevo.FentevoLib.Utils;
 using PelmeRia;
-using PelmeRia.Extensions;
 using PelmeRia.Manager;
 using PelmeRia.Definitions;
-using HardwareCommon.Controls;
 using System.Net.NetworkInformation;
 
 namespace Fentevo.Firmware.Upload {
@@ -79,7 +77,7 @@ namespace Fentevo.Firmware.Upload {
                                 MacSettings = jc.GetMACSettings();
                                 // Wi-Fi is read only over the classic physical protocol, and only
                                 // when the Wi-Fi fuse is set.
-                                if (Controller.CommLine.Protocol == CommunicationProtocol.classicphysical && Controller.HardwareFuses.HasFlag(HardwareFuses.hfWifiPresent)) {
+                                if (Controller.CommLine.Protocol == CommunicationProtocol.Classic && Controller.HardwareFuses.HasFlag(HardwareFuses.hfWifiPresent)) {
                                     WiFiMacAddress = jc.GetWiFiMacAddress();
                                     // Without a Wi-Fi MAC the SSID and access point list stay
                                     // empty.
@@ -115,7 +113,7 @@ namespace Fentevo.Firmware.Upload {
 
             // Over the classic physical protocol the network fuse decides. Otherwise only V9 net
             // types with a valid stored MAC count as network devices.
-            if (Controller.CommLine.Protocol == CommunicationProtocol.classicphysical) {
+            if (Controller.CommLine.Protocol == CommunicationProtocol.Classic) {
                 isNetworkDevice = Controller.HardwareFuses.HasFlag(HardwareFuses.hfNetworkPresent);
             } else {
                 isNetworkDevice = FentevoDevices.V9NetControllers.Contains(Controller.Type) &&
@@ -137,19 +135,19 @@ namespace Fentevo.Firmware.Upload {
             lblMyBus.Text = string.Empty;
 
             switch (Controller.CommLine.Transport) {
-                case CommType.net:
+                case CommType.UDP:
                     lblIP.Text = Controller.CommLine.IP;
                     lblMyPort.Text = Controller.CommLine.Port.ToString();
                     // Default for the reset box. The full form later overwrites it with
                     // isNetworkDevice.
                     chbResetController.Checked = true;
                     break;
-                case CommType.usb:
+                case CommType.USB:
                     lblIP.Text = Controller.CommLine.UsbSerial;
                     lblMyPort.Text = string.Empty;
                     chbResetController.Checked = false;
                     break;
-                case CommType.com:
+                case CommType.Serial:
                     lblIP.Text = Controller.CommLine.ComPort;
                     lblMyPort.Text = string.Empty;
                     chbResetController.Checked = false;
@@ -600,7 +598,7 @@ namespace Fentevo.Firmware.Upload {
             cmbCommStop.SelectedItem = Settings.Get("CommStop", SupportedStopBits.One);
             chbSpiderMode.Checked = Settings.Get("FlagsSpiderMode", 0) > 0;
             chbProtocolMode.Checked = Settings.Get("FlagsProtocolReaders", 0) > 0;
-            chbDisableV7.Enabled = Controller.CommLine.Protocol == CommunicationProtocol.classicphysical;
+            chbDisableV7.Enabled = Controller.CommLine.Protocol == CommunicationProtocol.Classic;
             chbDisableV7.Checked = Settings.Get("FlagsDisableV7", 0) > 0; 
 
             nudBacklightSensorThreshold.Value = Settings.Get("BacklightSensorThreshold", 0);
@@ -911,7 +909,7 @@ namespace Fentevo.Firmware.Upload {
                             jc.UpdateMACSettings(macSettings);
                             // Wi-Fi is written only over the classic physical protocol, the same
                             // condition under which it was read.
-                            if (Controller.CommLine.Protocol == CommunicationProtocol.classicphysical) {
+                            if (Controller.CommLine.Protocol == CommunicationProtocol.Classic) {
                                 jc.UpdateWiFiSettings(wifiSettings);
                             }
 

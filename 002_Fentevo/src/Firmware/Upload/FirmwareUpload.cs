@@ -13,12 +13,9 @@ using System.Security.Cryptography;
 using System.Xml;
 using Fentevo.CustomComponents;
 using Fentevo.FentevoLib.Utils;
-using Fentevo.Models;
 using Fentevo.FentevoLib.Definitions;
 using Fentevo.FentevoLib.Logger;
 using Fentevo.FentevoLib;
-using Log.log;
-using Fentevo.FentevoLib.Enums;
 using PelmeRia.Definitions;
 using PelmeRia.Manager;
 using Message = Fentevo.FentevoLib.Logger.Message;
@@ -329,7 +326,7 @@ namespace Fentevo.Firmware.Upload
             cmbCommParity.DataSource = Enum.GetValues(typeof(SupportedParity));
             cmbCommStop.DataSource = Enum.GetValues(typeof(SupportedStopBits));
             cmbCommProtocol.SelectedItem = CommunicationProtocol.Networked;
-            cmbCommBaud.SelectedItem = SupportedBaudRate.b19200;
+            cmbCommBaud.SelectedItem = SupportedBaudRate.Baud19200;
             cmbCommParity.SelectedItem = SupportedParity.None;
             cmbCommStop.SelectedItem = SupportedStopBits.One;
 

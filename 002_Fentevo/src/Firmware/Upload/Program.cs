@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using PelmeRia;
 using Fentevo.FentevoLib.Logger;
-using PelmeRia.Helpers.ScreenHelpers.Definitions;
+using Message = Fentevo.FentevoLib.Logger.Message;
 using PelmeRia.Manager;
 using System.Reflection;
 
@@ -40,7 +40,6 @@ internal static class Program
     if (commands != null && commands.Length < 2)
     {
       Application.EnableVisualStyles();
-      Application.SetHighDpiMode(HighDpiMode.SystemAware);
       Application.SetCompatibleTextRenderingDefault(false);
 
       try
@@ -65,7 +64,7 @@ internal static class Program
 
       System.Text.StringBuilder str = new System.Text.StringBuilder();
 
-      PelmeRia.CommType comm = CommType.Ethernet;
+      PelmeRia.CommType comm = CommType.UDP;
       string file = "";
 
       //parse commands
@@ -176,9 +175,9 @@ internal static class Program
             {
               str.Remove(0, 12 + commaIndex2);
             
-              if (str.Length >= 6 && str.Remove(6, str.Length - 6).ToString() == CommType.Ethernet.ToString())
+              if (str.Length >= 6 && str.Remove(6, str.Length - 6).ToString() == CommType.UDP.ToString())
               {
-                comm = CommType.Ethernet;
+                comm = CommType.UDP;
 
                 str.Clear();
                 str.Append(s);
@@ -199,9 +198,9 @@ internal static class Program
               str.Append(s);
               str.Remove(0, 12 + commaIndex2);
             
-              if (str.Length >= 3 && str.Remove(3, str.Length - 3).ToString() == CommType.GPRS.ToString())
+              if (str.Length >= 3 && str.Remove(3, str.Length - 3).ToString() == CommType.USB.ToString())
               {
-                comm = CommType.GPRS;
+                comm = CommType.USB;
 
                 str.Clear();
                 str.Append(s);
@@ -219,9 +218,9 @@ internal static class Program
               str.Append(s);
               str.Remove(0, 12 + commaIndex2);
             
-              if (str.Length >= 10 && str.Remove(10, str.Length - 10).ToString() == CommType.PC.ToString())
+              if (str.Length >= 10 && str.Remove(10, str.Length - 10).ToString() == CommType.Serial.ToString())
               {
-                comm = CommType.PC;
+                comm = CommType.Serial;
 
                 str.Clear();
                 str.Append(s);
@@ -253,7 +252,7 @@ internal static class Program
               controller.CommLine.Port = ushort.Parse(PortEth);
               // The serial settings are fixed at 19200 baud, 8N1 style, and used only when the
               // transport is serial.
-              controller.CommLine.BaudRate = SupportedBaudRate.B19200;
+              controller.CommLine.BaudRate = SupportedBaudRate.Baud19200;
               controller.CommLine.Parity = SupportedParity.None;
               controller.CommLine.StopBits = SupportedStopBits.One;
               controller.CommLine.ComPort = COMport;
