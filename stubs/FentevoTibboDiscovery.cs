@@ -1,5 +1,10 @@
+// Stands in for the discovery library of the network modules that sit in front of the UDP controllers: discovery,
+// refresh, reset and change of settings by MAC, over the modules of the simulated set (see SDKV9Simulation).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Fentevo.SDK.V9;
 
 namespace PelmeRia
 {
@@ -14,9 +19,60 @@ namespace PelmeRia
 
     public static class FentevoTibboDiscovery
     {
-        public static List<FentevoTibboDevice> discoverTibboDevices() => throw new NotImplementedException();
-        public static FentevoTibboDevice refreshTibboDeviceByMac(string mac, string connectedFromIp) => throw new NotImplementedException();
-        public static bool resetTibboDeviceByMac(string mac, string connectedFromIp) => throw new NotImplementedException();
-        public static bool changeSettingsOfTibboDeviceByMac(string mac, string ip, string port, string netmask, string gateway, string timeout, bool dhcp, string connectedFromIp) => throw new NotImplementedException(); // port and timeout are passed as decimal.ToString()
+        // The simulated modules answer on the loopback interface.
+        private const string LocalIP = "127.0.0.1";
+
+        public static List<FentevoTibboDevice> discoverTibboDevices()
+        {
+            SDKV9Simulation.Log.Info($"[modules] discover -> {SDKV9Simulation.Modules.Count} modules");
+            return SDKV9Simulation.Modules.Select(ToDevice).ToList();
+        }
+
+        public static FentevoTibboDevice refreshTibboDeviceByMac(string mac, string connectedFromIp)
+        {
+            SimulatedModule module = Find(mac, "refresh");
+            return module == null ? null : ToDevice(module);
+        }
+
+        public static bool resetTibboDeviceByMac(string mac, string connectedFromIp)
+        {
+            return Find(mac, "reset") != null;
+        }
+
+        public static bool changeSettingsOfTibboDeviceByMac(string mac, string ip, string port, string netmask, string gateway, string timeout, bool dhcp, string connectedFromIp) // port and timeout are passed as decimal.ToString()
+        {
+            SimulatedModule module = Find(mac, $"change settings to {ip}:{port}");
+            if (module == null)
+                return false;
+
+            // The controllers behind the module move with its new IP and port.
+            string oldLine = module.Line;
+            module.IP = ip;
+            module.Port = (ushort)decimal.Parse(port, CultureInfo.InvariantCulture);
+            module.NetMask = netmask;
+            module.Gateway = gateway;
+            module.Timeout = (uint)decimal.Parse(timeout, CultureInfo.InvariantCulture);
+            module.DHCP = dhcp;
+            foreach (SimulatedController controller in SDKV9Simulation.Controllers.Where(c => c.Line == oldLine))
+                controller.Line = module.Line;
+            return true;
+        }
+
+        private static SimulatedModule Find(string mac, string request)
+        {
+            SimulatedModule module = SDKV9Simulation.Modules.FirstOrDefault(m => string.Equals(m.MAC, mac, StringComparison.OrdinalIgnoreCase));
+            SDKV9Simulation.Log.Info($"[modules] {mac}: {request} -> {(module == null ? "no answer" : "ok")}");
+            return module;
+        }
+
+        private static FentevoTibboDevice ToDevice(SimulatedModule module)
+        {
+            return new FentevoTibboDevice
+            {
+                MAC = module.MAC, IP = module.IP, Port = module.Port, NetMask = module.NetMask, Gateway = module.Gateway,
+                Timeout = module.Timeout, DHCP = module.DHCP, Version = module.Version,
+                NetworkInterface = LocalIP, ConnectedFromIP = LocalIP,
+            };
+        }
     }
 }

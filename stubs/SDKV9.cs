@@ -1,3 +1,6 @@
+// Stands in for the V9 SDK line (the vendor's V9 communication DLL and its wrapper): its enums, the line class
+// (the type of FentevoControllerBase._CommunicationLine) and the parameter block (the type of _Param).
+// Requests go to the simulated controllers of SDKV9Simulation instead of a serial port, UDP socket or USB device.
 using System;
 using System.Collections.Generic;
 
@@ -26,26 +29,145 @@ namespace Fentevo.SDK.V9
         StartFirmware = 17, ResetScrKeypad = 18, ChangeAddress = 19,
     } // converted to/from int function numbers
     public enum SDKV9SecSubcommands { SecSubcommandsWriteKeys }
-    public enum SDKV9Errors { SDKV9ErrorDummyReturnValue } // cast to int and expected to be NEGATIVE (loop runs while cardAddress < 0)
+
+    /// <summary>Negative return values of the line's calls.</summary>
+    public enum SDKV9Errors
+    {
+        SDKV9ErrorDummyReturnValue = -1,
+        SDKV9ErrorTimeout = -2,          // nothing answered: no device at that address on that line and bus, or a wrong key
+        SDKV9ErrorPortNotOpen = -3,      // the line is not open
+        SDKV9ErrorNotFound = -4,         // the card is not in the table
+        SDKV9ErrorInvalidParameter = -5, // the device refused the request
+    }
     public enum SDKV9ChangeMacroPaletteCommands { ChangeMacroPaletteSetSlider, ChangeMacroPaletteSetLabel, ChangeMacroPaletteSetTextEdit } // cast to byte
 
-    /// <summary>Real name unknown: the type of FentevoControllerBase._CommunicationLine (V9 SDK/DLL wrapper).
+    /// <summary>One communication line: a COM port name, "ip:port" of a UDP endpoint, or a USB serial.
     /// All methods return an int status (>= 0 success / byte count, < 0 error).</summary>
     public class SDKV9CommunicationLine
     {
-        public int ReadTable(byte address, SDKV9Table table, uint offset, uint length, SDKV9Attributes attributes, SDKV9Param param, uint accessKey) => throw new NotImplementedException(); // returns bytes read; data fetched afterwards with GetReplyData
-        public int WriteTable(byte address, SDKV9Table table, uint offset, uint length, byte[] data, SDKV9Attributes attributes, SDKV9Param param, uint accessKey) => throw new NotImplementedException();
-        public int ReWriteTable(byte address, SDKV9Table table, uint offset, uint length, byte[] data, SDKV9Attributes attributes, SDKV9Param param) => throw new NotImplementedException();
-        public int ClearTable(byte address, SDKV9Table table, SDKV9Param param) => throw new NotImplementedException();
-        public void GetReplyData(int length, ref byte[] data) => throw new NotImplementedException(); // GetReplyData((int)retVal, ref retBytes)
-        public int Security(byte address, SDKV9SecSubcommands subcommand, uint offset, uint length, byte[] data, SDKV9Attributes attributes, SDKV9Param param) => throw new NotImplementedException();
-        public int ExecuteFunction(byte address, byte reader, SDKV9Functions function, SDKV9Param param, SDKV9Attributes attributes) => throw new NotImplementedException();
-        public int ExecuteFunction2(byte address, byte reader, SDKV9Functions function, SDKV9Param param, byte[] data, byte dataLength, SDKV9Attributes attributes) => throw new NotImplementedException();
-        public int ExecuteMacro2(byte address, byte reader, ushort macroId, byte p4, byte[] data, byte dataLength, SDKV9Attributes attributes) => throw new NotImplementedException(); // called as (Address, 0, (ushort)id, 0, new byte[0], 0, None): 2nd/4th/6th args are literal 0 (any integral type)
-        public int ChangeMacro2(byte address, ushort macroId, byte command, byte[] arguments, SDKV9Attributes attributes) => throw new NotImplementedException();
-        public int FindCardInTable(byte address, uint card) => throw new NotImplementedException(); // returns card address, negative on failure
+        private readonly string name;
+        private byte[] reply = new byte[0];
+
+        public SDKV9CommunicationLine(string name)
+        {
+            this.name = name;
+        }
+
+        public bool IsOpen { get; private set; }
+
+        /// <summary>Opens the line; a COM port or USB serial that is not there cannot be opened (UDP always opens).</summary>
+        public bool Open()
+        {
+            IsOpen = SDKV9Simulation.CanOpen(name);
+            return IsOpen;
+        }
+
+        public void Close()
+        {
+            IsOpen = false;
+        }
+
+        public override string ToString() => name;
+
+        public int ReadTable(byte address, SDKV9Table table, uint offset, uint length, SDKV9Attributes attributes, SDKV9Param param, uint accessKey)
+        {
+            return Serve(address, param, $"ReadTable {table} offset {offset} length {length}", d =>
+            {
+                reply = d.Read(table, (int)offset, (int)length);
+                return reply.Length;
+            });
+        }
+
+        public int WriteTable(byte address, SDKV9Table table, uint offset, uint length, byte[] data, SDKV9Attributes attributes, SDKV9Param param, uint accessKey)
+        {
+            return Serve(address, param, $"WriteTable {table} offset {offset} length {length}", d => d.Write(table, (int)offset, data, (int)length));
+        }
+
+        public int ReWriteTable(byte address, SDKV9Table table, uint offset, uint length, byte[] data, SDKV9Attributes attributes, SDKV9Param param)
+        {
+            return Serve(address, param, $"ReWriteTable {table} offset {offset} length {length}", d => d.Write(table, (int)offset, data, (int)length));
+        }
+
+        public int ClearTable(byte address, SDKV9Table table, SDKV9Param param)
+        {
+            return Serve(address, param, $"ClearTable {table}", d => d.Clear(table));
+        }
+
+        public void GetReplyData(int length, ref byte[] data)
+        {
+            data = new byte[length];
+            Array.Copy(reply, data, Math.Min(length, reply.Length));
+        }
+
+        public int Security(byte address, SDKV9SecSubcommands subcommand, uint offset, uint length, byte[] data, SDKV9Attributes attributes, SDKV9Param param)
+        {
+            // The keys are kept in the Codes table; the device starts using a new communication key at its next reset.
+            return Serve(address, param, $"Security {subcommand} offset {offset} length {length}", d => d.Write(SDKV9Table.Codes, (int)offset, data, (int)length));
+        }
+
+        public int ExecuteFunction(byte address, byte reader, SDKV9Functions function, SDKV9Param param, SDKV9Attributes attributes)
+        {
+            return Serve(address, param, $"ExecuteFunction {function} reader {reader}", d => d.Execute(function, new byte[0]));
+        }
+
+        public int ExecuteFunction2(byte address, byte reader, SDKV9Functions function, SDKV9Param param, byte[] data, byte dataLength, SDKV9Attributes attributes)
+        {
+            return Serve(address, param, $"ExecuteFunction2 {function} reader {reader} data {BitConverter.ToString(data, 0, dataLength)}", d => d.Execute(function, data));
+        }
+
+        public int ExecuteMacro2(byte address, byte reader, ushort macroId, byte p4, byte[] data, byte dataLength, SDKV9Attributes attributes)
+        {
+            return Serve(address, null, $"ExecuteMacro2 {macroId}", d =>
+            {
+                d.LastMacro = macroId;
+                return 0;
+            });
+        }
+
+        public int ChangeMacro2(byte address, ushort macroId, byte command, byte[] arguments, SDKV9Attributes attributes)
+        {
+            return Serve(address, null, $"ChangeMacro2 {macroId} command {command} arguments {BitConverter.ToString(arguments)}", d =>
+            {
+                d.MacroChanges[macroId] = arguments;
+                return 0;
+            });
+        }
+
+        public int FindCardInTable(byte address, uint card)
+        {
+            return Serve(address, null, $"FindCardInTable {card}", d => d.FindCard(card));
+        }
+
+        // The calls that carry no parameter block use the one the line was last used with.
+        private SDKV9Param lastParam = new SDKV9Param();
+
+        private int Serve(byte address, SDKV9Param param, string request, Func<SimulatedController, int> action)
+        {
+            param = param ?? lastParam;
+            lastParam = param;
+            int retVal;
+            if (!IsOpen)
+            {
+                retVal = (int)SDKV9Errors.SDKV9ErrorPortNotOpen;
+            }
+            else
+            {
+                SimulatedController device = SDKV9Simulation.Find(name, address, param);
+                retVal = device == null ? (int)SDKV9Errors.SDKV9ErrorTimeout : action(device);
+            }
+            SDKV9Simulation.Log.Info($"[{name}] address {address}: {request} -> {retVal}");
+            return retVal;
+        }
     }
 
-    /// <summary>Real name unknown: the type of FentevoControllerBase._Param (opaque parameter block handed to every SDK call).</summary>
-    public class SDKV9Param { }
+    /// <summary>The parameter block handed to every call: the line's communication key, timeout and bus.</summary>
+    public class SDKV9Param
+    {
+        /// <summary>The key every V9 device starts with (used when no custom key is given).</summary>
+        public static readonly byte[] DefaultCommKey = new byte[32];
+
+        public byte[] CommKey = DefaultCommKey;
+        public uint Timeout;
+        public int Bus; // 0 primary, 1 secondary
+    }
 }

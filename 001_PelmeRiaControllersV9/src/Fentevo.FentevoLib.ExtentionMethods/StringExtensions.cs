@@ -3,8 +3,12 @@ using System.Collections.Generic;
 
 namespace Fentevo.FentevoLib.ExtentionMethods
 {
-    public static class StringExtensions 
-    {
-        public static string Truncate(this string value, int maxLength) => throw new NotImplementedException(); // t.Truncate(80) + "\0"
-    }
+	public static class StringExtensions
+	{
+		/// <summary>The string cut to at most maxLength characters.</summary>
+		public static string Truncate(this string value, int maxLength)
+		{
+			return value.Length <= maxLength ? value : value.Substring(0, maxLength);
+		}
+	}
 }

@@ -3,5 +3,6 @@ using System.Collections.Generic;
 
 namespace Fentevo.Models
 {
-    public enum CommunicationProtocol { fentevoV9 } // a SECOND enum named CommunicationProtocol (besides PelmeRia.CommunicationProtocol) -> CS0104 in FirmwareUpload.cs
+	/// <summary>The protocol a display text is encoded for (FentevoDisplayText.GetBytes).</summary>
+	public enum CommunicationProtocol { fentevoV9 }
 }

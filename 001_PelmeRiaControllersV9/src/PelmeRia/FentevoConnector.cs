@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
 using System.Net.NetworkInformation;
+using System.Text.RegularExpressions;
 
 namespace PelmeRia
 {
@@ -36,14 +39,98 @@ namespace PelmeRia
         void WriteV9CommKey(byte[] key);
     }
 
+    /// <summary>Opens a communication line and connects to the controllers on it.</summary>
     public class FentevoConnector : IDisposable // used in using(...) blocks
     {
-        public FentevoConnector(PelmeRia.Manager.PelmeRiaDiscoveryCommunicationLine commLine) => throw new NotImplementedException();
-        public FentevoConnector(string host, ushort port) => throw new NotImplementedException(); // FirmwareUpload.2.cs (configuration-card worker)
-        public IFentevoController Connect(byte address) => throw new NotImplementedException(); // Program.cs, FirmwareUpload.2.cs (could be one method with an optional bus parameter)
-        public IFentevoController Connect(byte address, CommunicationBus bus) => throw new NotImplementedException();
-        public byte[] Ping(byte address, CommunicationBus bus, Fentevo.FentevoLib.Utils.TaskProgress progress) => throw new NotImplementedException(); // returns the answering addresses; reports 0..90 % on progress
-        public static CommType GetCommunicationType(string transport) => throw new NotImplementedException(); // maps the "IP/COM port/USB serial" text box to a CommType
-        public void Dispose() => throw new NotImplementedException();
+        private readonly PelmeRia.Manager.PelmeRiaDiscoveryCommunicationLine commLine;
+        private readonly Fentevo.SDK.V9.SDKV9CommunicationLine line;
+
+        public FentevoConnector(PelmeRia.Manager.PelmeRiaDiscoveryCommunicationLine commLine)
+        {
+            this.commLine = commLine;
+            switch (commLine.Transport)
+            {
+                case CommType.Serial:
+                    line = new Fentevo.SDK.V9.SDKV9CommunicationLine(commLine.ComPort);
+                    break;
+                case CommType.UDP:
+                    line = new Fentevo.SDK.V9.SDKV9CommunicationLine(commLine.IP + ":" + commLine.Port);
+                    break;
+                default:
+                    line = new Fentevo.SDK.V9.SDKV9CommunicationLine(commLine.UsbSerial);
+                    break;
+            }
+        }
+
+        /// <summary>A UDP line to host:port with the default line settings (FirmwareUpload.2.cs, configuration-card worker).</summary>
+        public FentevoConnector(string host, ushort port)
+            : this(new PelmeRia.Manager.PelmeRiaDiscoveryCommunicationLine
+            {
+                Transport = CommType.UDP, Protocol = CommunicationProtocol.Networked, IP = host, Port = port,
+                Timeout = 1000, PacketRetryCount = 3, PacketRetryDelay = 100,
+            })
+        {
+        }
+
+        public IFentevoController Connect(byte address)
+        {
+            return Connect(address, CommunicationBus.Primary);
+        }
+
+        /// <summary>Connects to the controller at address on bus; throws FentevoExceptionCommunication when none answers there.</summary>
+        public IFentevoController Connect(byte address, CommunicationBus bus)
+        {
+            if (!line.IsOpen && !line.Open())
+                throw new FentevoExceptionCommunication($"Communication line {line} can not be opened.");
+
+            var controller = new PelmeRia.Controllers.V9.FentevoV9Controller(line, CreateParam(bus), address, commLine);
+            controller.GetApplicationSettings();
+            return controller;
+        }
+
+        /// <summary>Returns the addresses that answer: the given one, or with address 0 every address 1..255. Reports 0..90 % on progress.</summary>
+        public byte[] Ping(byte address, CommunicationBus bus, Fentevo.FentevoLib.Utils.TaskProgress progress)
+        {
+            if (!line.IsOpen && !line.Open())
+                throw new FentevoExceptionCommunication($"Communication line {line} can not be opened.");
+
+            Fentevo.SDK.V9.SDKV9Param param = CreateParam(bus);
+            byte[] addresses = address == 0 ? Enumerable.Range(1, 255).Select(a => (byte)a).ToArray() : new[] { address };
+            var answered = new List<byte>();
+            for (int i = 0; i < addresses.Length; i++)
+            {
+                // A read of zero length only shows that the device answers.
+                if (line.ReadTable(addresses[i], Fentevo.SDK.V9.SDKV9Table.DefRecTypeB, 0, 0, 0, param, 0) == 0)
+                    answered.Add(addresses[i]);
+                progress?.Report(90 * (i + 1) / addresses.Length);
+            }
+            return answered.ToArray();
+        }
+
+        /// <summary>Tells the transport from the text of the transport box: COMn is a serial port, an IPv4 address is UDP, anything else a USB serial.</summary>
+        public static CommType GetCommunicationType(string transport)
+        {
+            string text = (transport ?? string.Empty).Trim();
+            if (Regex.IsMatch(text, @"^COM\d+$", RegexOptions.IgnoreCase))
+                return CommType.Serial;
+            if (Regex.IsMatch(text, @"^\d{1,3}(\.\d{1,3}){3}$") && IPAddress.TryParse(text, out _))
+                return CommType.UDP;
+            return CommType.USB;
+        }
+
+        public void Dispose()
+        {
+            line.Close();
+        }
+
+        private Fentevo.SDK.V9.SDKV9Param CreateParam(CommunicationBus bus)
+        {
+            return new Fentevo.SDK.V9.SDKV9Param
+            {
+                CommKey = commLine.customV9CommKey ?? Fentevo.SDK.V9.SDKV9Param.DefaultCommKey,
+                Timeout = commLine.Timeout,
+                Bus = (int)bus,
+            };
+        }
     }
 }
