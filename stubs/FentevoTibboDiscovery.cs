@@ -51,7 +51,8 @@ namespace PelmeRia
             module.Port = (ushort)decimal.Parse(port, CultureInfo.InvariantCulture);
             module.NetMask = netmask;
             module.Gateway = gateway;
-            module.Timeout = (uint)decimal.Parse(timeout, CultureInfo.InvariantCulture);
+            // The settings dialog gives the timeout in minutes; the module reports milliseconds.
+            module.Timeout = (uint)(decimal.Parse(timeout, CultureInfo.InvariantCulture) * 60000);
             module.DHCP = dhcp;
             foreach (SimulatedController controller in SDKV9Simulation.Controllers.Where(c => c.Line == oldLine))
                 controller.Line = module.Line;

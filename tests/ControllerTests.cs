@@ -62,7 +62,7 @@ namespace Tests
             {
                 Assert.Equal(new byte[] { 1, 2, 5 }, connector.Ping(0, CommunicationBus.Primary, progress));
                 Assert.Equal(90, progress.State.Progress);
-                Assert.Empty(connector.Ping(0, CommunicationBus.Secondary, null));
+                Assert.Throws<FentevoExceptionCommunication>(() => connector.Ping(0, CommunicationBus.Secondary, null));
                 Assert.Equal("TR1", connector.Connect(5).GetApplicationSettings().Get("Model"));
                 Assert.Throws<FentevoExceptionCommunication>(() => connector.Connect(9));
             }

@@ -137,6 +137,7 @@ namespace PelmeRia.Controllers.V9
 				Version = connectedControllerVersion,
 				VersionString = $"{connectedControllerVersion / 10000}.{connectedControllerVersion / 100 % 100}.{connectedControllerVersion % 100}",
 				Type = type,
+				Mode = ReadData(SDKV9Table.SystemSettings).Get("DeviceType", ControllerDeviceType.StandAlone),
 				Kind = GetKind(),
 				HardwareFuses = GetHardwareFuses(),
 			};

@@ -75,6 +75,7 @@ namespace PelmeRia.Manager
 		public string Model;
 		public string Chipset;
 		public PelmeRia.Definitions.ControllerType Type;
+		public PelmeRia.Definitions.ControllerDeviceType Mode; // the device type its settings give it
 		public PelmeRia.Definitions.ControllerKind Kind;
 		public PelmeRia.Definitions.HardwareFuses HardwareFuses;
 		public Fentevo.FentevoLib.Utils.TaskProgress Progress; // null = "not part of the current task"
@@ -97,6 +98,7 @@ namespace PelmeRia.Manager
 			Model = other.Model;
 			Chipset = other.Chipset;
 			Type = other.Type;
+			Mode = other.Mode;
 			Kind = other.Kind;
 			HardwareFuses = other.HardwareFuses;
 		}

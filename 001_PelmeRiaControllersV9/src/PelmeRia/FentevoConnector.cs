@@ -66,7 +66,7 @@ namespace PelmeRia
         public FentevoConnector(string host, ushort port)
             : this(new PelmeRia.Manager.PelmeRiaDiscoveryCommunicationLine
             {
-                Transport = CommType.UDP, Protocol = CommunicationProtocol.Networked, IP = host, Port = port,
+                Transport = GetCommunicationType(host), Protocol = CommunicationProtocol.Networked, IP = host, Port = port, ComPort = host, UsbSerial = host,
                 Timeout = 1000, PacketRetryCount = 3, PacketRetryDelay = 100,
             })
         {
@@ -104,6 +104,8 @@ namespace PelmeRia
                     answered.Add(addresses[i]);
                 progress?.Report(90 * (i + 1) / addresses.Length);
             }
+            if (answered.Count == 0)
+                throw new FentevoExceptionCommunication($"No controller answered on line {line}.");
             return answered.ToArray();
         }
 

@@ -7,8 +7,8 @@ namespace Fentevo.CustomCryptoKeys
     {
         public String Name { get; set; }
         public DateTime TimeCreated { get; set; }
-        internal KeyTypes Type { get; set; }
-        internal KeyStatus Status { get; set; }
+        public KeyTypes Type { get; set; }
+        public KeyStatus Status { get; set; }
         internal byte[] keyData { get; set; }
 
         internal FentevoCryptoKey()

@@ -3,6 +3,23 @@ using System.Collections.Generic;
 
 namespace Fentevo.CustomCryptoKeys
 {
-    public enum KeyTypes { /* no member referenced. Names are persisted as XML element names (KeysHandling: CreateElement(key.Type.ToString()), Enum.Parse(keyNode.Name)); UI offers "Generate Comm V9 key", "Generate Lockart key", "Generate 3PRO key" */ }
-    public enum KeyStatus { Archived /* default when the XML "Status" attribute is absent; other names unknown (persisted via ToString/Enum.Parse) */ }
+    /// <summary>
+    /// The kinds of key the Crypto keys tab generates. The names are written as XML element
+    /// names in the key file, so they must stay valid element names.
+    /// </summary>
+    public enum KeyTypes
+    {
+        V9Comm,
+        Fentevo3Pro,
+        Lockart,
+    }
+
+    /// <summary>
+    /// The first Active key of a type is the one in use; the names are written to the key file.
+    /// </summary>
+    public enum KeyStatus
+    {
+        Active,
+        Archived,
+    }
 }

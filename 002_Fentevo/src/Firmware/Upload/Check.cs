@@ -49,6 +49,10 @@ class Check
   {
     bool result = true;
 
+    // An IP with fewer than four octets runs out of text before the fourth.
+    if (i > IP.Length)
+      return false;
+
     int index, j;
     index = j = 0;
 

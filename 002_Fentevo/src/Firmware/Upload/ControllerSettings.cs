@@ -924,7 +924,7 @@ namespace Fentevo.Firmware.Upload {
                                     // If the IP and port are unchanged, this waits for it and
                                     // reads its status over the same session.
                                     var oldAddress = Settings.Get("Address", 0);
-                                    var newAddress = systemSettings.Get("Address", 0);
+                                    var newAddress = (int)address;
                                     var oldIp = Settings.Get("IPV4Address");
                                     var newIp = systemSettings.Get("IPV4Address");
                                     var oldPort = Settings.Get("IPV4NetPort", 0);

@@ -157,7 +157,8 @@ internal static class Program
             if (correct && str.Length > 12 + commaIndex)
             {
               str.Remove(0, 12 + commaIndex);
-              str.Remove(12 + commaIndex, str.Length - 12 - commaIndex);
+              // The IP is the text up to the next comma.
+              str.Length = str.ToString().Split(',')[0].Length;
               correct = checkObj.IsIpOk(str.ToString(), ref commaIndex2);
               IP = str.ToString();
               // commaIndex2 becomes the length of "address,ip"; at 12 + commaIndex2 the transport
@@ -175,18 +176,18 @@ internal static class Program
             {
               str.Remove(0, 12 + commaIndex2);
             
-              if (str.Length >= 6 && str.Remove(6, str.Length - 6).ToString() == CommType.UDP.ToString())
+              if (str.Length >= 3 && str.Remove(3, str.Length - 3).ToString() == CommType.UDP.ToString())
               {
                 comm = CommType.UDP;
 
                 str.Clear();
                 str.Append(s);
                 
-                // The Ethernet port follows "Ethernet," (7 characters after the comma), or stays
-                // "100" when it is absent.
-                if (str.Length > 19 + commaIndex2)
+                // The UDP port follows "UDP," (4 characters after the comma), or stays "100" when
+                // it is absent.
+                if (str.Length > 16 + commaIndex2)
                 {
-                  str.Remove(0, 19 + commaIndex2);
+                  str.Remove(0, 16 + commaIndex2);
                   PortEth = str.ToString();
                 }
                 else
@@ -218,18 +219,18 @@ internal static class Program
               str.Append(s);
               str.Remove(0, 12 + commaIndex2);
             
-              if (str.Length >= 10 && str.Remove(10, str.Length - 10).ToString() == CommType.Serial.ToString())
+              if (str.Length >= 6 && str.Remove(6, str.Length - 6).ToString() == CommType.Serial.ToString())
               {
                 comm = CommType.Serial;
 
                 str.Clear();
                 str.Append(s);
             
-                // For PC transport a comma must follow the transport name, and the COM port comes
-                // after it.
-                if (str.Length > 23 + commaIndex2 && str.ToString()[22 + commaIndex2] == ',')
+                // For Serial transport a comma must follow the transport name, and the COM port
+                // comes after it.
+                if (str.Length > 19 + commaIndex2 && str.ToString()[18 + commaIndex2] == ',')
                 {
-                  str.Remove(0, 23 + commaIndex2);
+                  str.Remove(0, 19 + commaIndex2);
                   COMport = str.ToString();
                 }
                 else
@@ -240,7 +241,7 @@ internal static class Program
             else
               correct = false;
 
-            if (correct)
+            if (correct && ushort.TryParse(PortEth, out _))
             {
               PelmeRiaDiscoveryController controller = new PelmeRia.Manager.PelmeRiaDiscoveryController();
 

@@ -26,8 +26,9 @@ namespace Fentevo.Firmware.Upload
     }
     private void btnSelect_Click(object sender, EventArgs e)
     {
-      // CurrentRow is null when the list is empty.
-      selectedIndex = dgvKeys.CurrentRow.Index;
+      // CurrentRow is null when the list is empty; selectedIndex then stays -1.
+      if (dgvKeys.CurrentRow != null)
+        selectedIndex = dgvKeys.CurrentRow.Index;
       DialogResult = DialogResult.OK;
     }
 

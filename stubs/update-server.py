@@ -1,0 +1,63 @@
+#!/usr/bin/env python3
+# Stands in for the update server that "Check for updates" (FirmwareUpdateResults) asks: it answers
+# /CodeksToolsUpdate/updateslist.php with the XML list of the files in a folder (stubs/updates/ unless told
+# otherwise), <files><file><name>..</name><url>..</url></file>..</files>, and serves those files at their urls.
+# The program reads the version from each name ("<title>-v<major>.<minor>.<build>.<revision>.exe") and lists
+# only the newer ones.
+#
+# usage: update-server.py [--host 127.0.0.1] [--port 80] [--dir stubs/updates]
+# It also answers requests sent to it as an HTTP proxy (absolute URLs), so a test can reach it on another port.
+import argparse
+import os
+from http.server import HTTPServer, BaseHTTPRequestHandler
+from urllib.parse import urlsplit, quote, unquote
+from xml.sax.saxutils import escape
+
+LIST_PATH = "/CodeksToolsUpdate/updateslist.php"
+FILES_PATH = "/CodeksToolsUpdate/files/"
+
+
+class Handler(BaseHTTPRequestHandler):
+    def do_GET(self):
+        url = urlsplit(self.path)
+        host = url.netloc or self.headers.get("Host", "")
+        if url.path == LIST_PATH:
+            names = sorted(n for n in os.listdir(self.server.folder) if os.path.isfile(os.path.join(self.server.folder, n)))
+            body = "<files>" + "".join(
+                "<file><name>%s</name><url>%s</url></file>" % (escape(n), escape("http://" + host + FILES_PATH + quote(n)))
+                for n in names) + "</files>"
+            self.answer(body.encode("utf-8"), "text/xml; charset=utf-8")
+        elif url.path.startswith(FILES_PATH):
+            name = os.path.basename(unquote(url.path[len(FILES_PATH):]))
+            path = os.path.join(self.server.folder, name)
+            if name and os.path.isfile(path):
+                with open(path, "rb") as f:
+                    self.answer(f.read(), "application/octet-stream")
+            else:
+                self.send_error(404)
+        else:
+            self.send_error(404)
+
+    def answer(self, body, content_type):
+        self.send_response(200)
+        self.send_header("Content-Type", content_type)
+        self.send_header("Content-Length", str(len(body)))
+        self.end_headers()
+        self.wfile.write(body)
+
+
+def main():
+    here = os.path.dirname(os.path.abspath(__file__))
+    parser = argparse.ArgumentParser(description="Stand-in for the program's update server.")
+    parser.add_argument("--host", default="127.0.0.1")
+    parser.add_argument("--port", type=int, default=80)
+    parser.add_argument("--dir", default=os.path.join(here, "updates"))
+    args = parser.parse_args()
+    server = HTTPServer((args.host, args.port), Handler)
+    server.folder = args.dir
+    print("update server on http://%s:%d%s serving %s" % (args.host, server.server_port, LIST_PATH, args.dir), flush=True)
+    server.serve_forever()
+
+
+if __name__ == "__main__":
+    main()
