@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
 # Stands in for the update server that "Check for updates" (FirmwareUpdateResults) asks: it answers
-# /CodeksToolsUpdate/updateslist.php with the XML list of the files in a folder (stubs/updates/ unless told
-# otherwise), <files><file><name>..</name><url>..</url></file>..</files>, and serves those files at their urls.
+# <folder>/updateslist.php with the XML list of the files in a folder (stubs/updates/ unless told
+# otherwise), <files><file><name>..</name><url>..</url></file>..</files>, and serves those files at their urls
+# (<folder>/files/<name>).
 # The program reads the version from each name ("<title>-v<major>.<minor>.<build>.<revision>.exe") and lists
 # only the newer ones.
 #
@@ -13,22 +14,23 @@ from http.server import HTTPServer, BaseHTTPRequestHandler
 from urllib.parse import urlsplit, quote, unquote
 from xml.sax.saxutils import escape
 
-LIST_PATH = "/CodeksToolsUpdate/updateslist.php"
-FILES_PATH = "/CodeksToolsUpdate/files/"
+LIST_NAME = "/updateslist.php"
 
 
 class Handler(BaseHTTPRequestHandler):
     def do_GET(self):
         url = urlsplit(self.path)
         host = url.netloc or self.headers.get("Host", "")
-        if url.path == LIST_PATH:
+        folder = url.path.rsplit("/", 1)[0] if url.path.endswith(LIST_NAME) else url.path.split("/files/", 1)[0]
+        files_path = folder + "/files/"
+        if url.path.endswith(LIST_NAME):
             names = sorted(n for n in os.listdir(self.server.folder) if os.path.isfile(os.path.join(self.server.folder, n)))
             body = "<files>" + "".join(
-                "<file><name>%s</name><url>%s</url></file>" % (escape(n), escape("http://" + host + FILES_PATH + quote(n)))
+                "<file><name>%s</name><url>%s</url></file>" % (escape(n), escape("http://" + host + files_path + quote(n)))
                 for n in names) + "</files>"
             self.answer(body.encode("utf-8"), "text/xml; charset=utf-8")
-        elif url.path.startswith(FILES_PATH):
-            name = os.path.basename(unquote(url.path[len(FILES_PATH):]))
+        elif "/files/" in url.path:
+            name = os.path.basename(unquote(url.path[len(files_path):]))
             path = os.path.join(self.server.folder, name)
             if name and os.path.isfile(path):
                 with open(path, "rb") as f:
@@ -55,7 +57,7 @@ def main():
     args = parser.parse_args()
     server = HTTPServer((args.host, args.port), Handler)
     server.folder = args.dir
-    print("update server on http://%s:%d%s serving %s" % (args.host, server.server_port, LIST_PATH, args.dir), flush=True)
+    print("update server on http://%s:%d serving %s" % (args.host, server.server_port, args.dir), flush=True)
     server.serve_forever()
 
 

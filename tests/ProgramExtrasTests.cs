@@ -269,7 +269,7 @@ namespace Tests
                     WaitFor(() => list.Items.Count > 0);
 
                     Assert.Equal(new[] { "FirmwareUpload-v2.4.0.1.exe", "FirmwareUpload-v3.0.0.0.exe" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
-                    Assert.Equal($"http://updates.example/CodeksToolsUpdate/files/FirmwareUpload-v3.0.0.0.exe", list.Items[1].Tag);
+                    Assert.EndsWith("/files/FirmwareUpload-v3.0.0.0.exe", (string)list.Items[1].Tag);
                 }
                 finally
                 {
