@@ -68,7 +68,7 @@ namespace PelmeRia.Controllers.V9
 		private static readonly IMessageLog log = MessageLogFactory.GetMessageLogger(typeof(FentevoControllerBase));
 
 		/// <summary>Size of the key=value text tables (identification and settings).</summary>
-		protected const int DataTableSize = 1024;
+		protected const int DataTableSize = 4096;
 		/// <summary>Master card slots in the Masters record, 4 bytes each.</summary>
 		protected const int MasterCount = 8;
 		/// <summary>Packet size when the line gives none.</summary>
