@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Fentevo.SDK.V9
 {
-    public enum SDKV9Table // cast to int in CalcTableAccessKey, so numeric values matter on the wire
+    public enum SDKV9Table
     {
         Masters = 1, OfflineCommands = 2, Intervals = 3, DefRecTypeB = 4, PresentCounter = 5, DateTime = 6,
         ApplicationControl = 7, TestReset = 8, Codes = 9, Messages = 10, DataForSlave = 11, Cards = 12,
@@ -16,7 +16,7 @@ namespace Fentevo.SDK.V9
     }
 
     [Flags]
-    public enum SDKV9Attributes // combined with | ; literal 0 also passed where this type is expected
+    public enum SDKV9Attributes
     {
         None = 0, WriteFromEEPROMToRAM = 1, Decrementation = 2, ReadMemory = 4,
     }
@@ -27,7 +27,7 @@ namespace Fentevo.SDK.V9
         // functions the controller library's own code needs
         Reset = 10, Commit = 11, FactoryDefaults = 12, Format = 13, Identify = 14, StartAddressing = 15, StopAddressing = 16,
         StartFirmware = 17, ResetScrKeypad = 18, ChangeAddress = 19,
-    } // converted to/from int function numbers
+    }
     public enum SDKV9SecSubcommands { SecSubcommandsWriteKeys }
 
     /// <summary>Negative return values of the line's calls.</summary>
@@ -39,7 +39,7 @@ namespace Fentevo.SDK.V9
         SDKV9ErrorNotFound = -4,         // the card is not in the table
         SDKV9ErrorInvalidParameter = -5, // the device refused the request
     }
-    public enum SDKV9ChangeMacroPaletteCommands { ChangeMacroPaletteSetSlider, ChangeMacroPaletteSetLabel, ChangeMacroPaletteSetTextEdit } // cast to byte
+    public enum SDKV9ChangeMacroPaletteCommands { ChangeMacroPaletteSetSlider, ChangeMacroPaletteSetLabel, ChangeMacroPaletteSetTextEdit }
 
     /// <summary>One communication line: a COM port name, "ip:port" of a UDP endpoint, or a USB serial.
     /// All methods return an int status (>= 0 success / byte count, < 0 error).</summary>
@@ -117,20 +117,12 @@ namespace Fentevo.SDK.V9
 
         public int ExecuteMacro2(byte address, byte reader, ushort macroId, byte p4, byte[] data, byte dataLength, SDKV9Attributes attributes)
         {
-            return Serve(address, null, $"ExecuteMacro2 {macroId}", d =>
-            {
-                d.LastMacro = macroId;
-                return 0;
-            });
+            return Serve(address, null, $"ExecuteMacro2 {macroId}", d => 0);
         }
 
         public int ChangeMacro2(byte address, ushort macroId, byte command, byte[] arguments, SDKV9Attributes attributes)
         {
-            return Serve(address, null, $"ChangeMacro2 {macroId} command {command} arguments {BitConverter.ToString(arguments)}", d =>
-            {
-                d.MacroChanges[macroId] = arguments;
-                return 0;
-            });
+            return Serve(address, null, $"ChangeMacro2 {macroId} command {command} arguments {BitConverter.ToString(arguments)}", d => 0);
         }
 
         public int FindCardInTable(byte address, uint card)

@@ -98,15 +98,16 @@ namespace Fentevo.SDK.V9
         public string Type, Model, MAC;
         public int Version, HardwareFuses;
         public byte[] CommKey = (byte[])SDKV9Param.DefaultCommKey.Clone();
-        public int LastMacro;
-        public Dictionary<ushort, byte[]> MacroChanges = new Dictionary<ushort, byte[]>();
-        public List<SDKV9Functions> Executed = new List<SDKV9Functions>();
 
         private readonly Dictionary<SDKV9Table, byte[]> tables = new Dictionary<SDKV9Table, byte[]>();
         private readonly byte[] factorySettings;
         private Dictionary<SDKV9Table, byte[]> committed = new Dictionary<SDKV9Table, byte[]>();
         private int pendingAddress = -1;
         private ulong nextCardSerial = 1;
+        // A configuration card is taken to its lock by hand: the lock confirms this long after the card was written.
+        private static readonly TimeSpan LockConfirmDelay = TimeSpan.FromSeconds(2);
+        private uint pendingLockSerial;
+        private DateTime lockConfirmAt;
         private static readonly SDKV9Table[] settingsTables = { SDKV9Table.SystemSettings, SDKV9Table.MACSettings, SDKV9Table.WiFiSettings };
 
         public SimulatedController(string line, byte address, string type, string model, int version, string mac, int fuses, string settings)
@@ -130,6 +131,11 @@ namespace Fentevo.SDK.V9
             {
                 return Encoding.UTF8.GetBytes($"Type={Type}\nModel={Model}\nVersion={Version}\nMACAddress={MAC}\nHardwareFuses={HardwareFuses}\n");
             }
+            if (table == SDKV9Table.ProtocolCards && pendingLockSerial != 0 && DateTime.Now >= lockConfirmAt)
+            {
+                Array.Copy(BitConverter.GetBytes(pendingLockSerial), 0, tables[table], LockSerialOffset, 4);
+                pendingLockSerial = 0;
+            }
             return tables.TryGetValue(table, out byte[] data) ? data : new byte[0];
         }
 
@@ -151,14 +157,16 @@ namespace Fentevo.SDK.V9
             Array.Copy(data, 0, current, offset, length);
             tables[table] = current;
 
-            // A request written to the protocol-card area is carried out at once: the card gets a serial, and a configuration
-            // card for a door is confirmed by the lock of that door with its serial.
+            // A request written to the protocol-card area is carried out at once: the card gets a serial; a configuration
+            // card for a door is confirmed later by the lock of that door with its serial.
             if (table == SDKV9Table.ProtocolCards && offset <= RequestOffset && offset + length > RequestOffset + 4)
             {
                 byte cardType = current[RequestOffset];
                 ushort doorId = BitConverter.ToUInt16(current, RequestOffset + 3);
                 Array.Copy(BitConverter.GetBytes(nextCardSerial++), 0, current, CardSerialOffset, 8);
-                Array.Copy(BitConverter.GetBytes(cardType == 0 && doorId != 0 ? 7000u + doorId : 0u), 0, current, LockSerialOffset, 4);
+                Array.Copy(BitConverter.GetBytes(0u), 0, current, LockSerialOffset, 4);
+                pendingLockSerial = cardType == 0 && doorId != 0 ? 7000u + doorId : 0u;
+                lockConfirmAt = DateTime.Now + LockConfirmDelay;
                 current[StatusOffset] = (byte)(cardType > 2 ? 1 : 0); // 1: incorrect card type
             }
             return length;
@@ -183,7 +191,6 @@ namespace Fentevo.SDK.V9
 
         public int Execute(SDKV9Functions function, byte[] data)
         {
-            Executed.Add(function);
             switch (function)
             {
                 case SDKV9Functions.Commit:

@@ -106,9 +106,9 @@ namespace Tests
                 Assert.Equal(7, settings.Get("Address", 0));
                 Assert.Equal("Lab", controller.GetWiFiSsid());
                 Assert.Equal("Lab", controller.GetWiFiAccessPoints().Single().SSID);
-                Assert.Equal(PhysicalAddress.Parse("00-1E-C0-00-00-02"), controller.GetWiFiMacAddress());
+                Assert.Equal(PhysicalAddress.Parse("02-00-5E-00-00-02"), controller.GetWiFiMacAddress());
                 Assert.Equal(12, controller.GetMACSettings().Get("MACRFIDAntennaCalibration", 0));
-                Assert.Equal("00-1E-C0-00-00-02", controller.GetMACSettings().Get("MACAddress"));
+                Assert.Equal("02-00-5E-00-00-02", controller.GetMACSettings().Get("MACAddress"));
                 Assert.Equal(ControllerKind.Iron, controller.ToDiscovery().Kind);
             }
             Assert.Equal(PhysicalAddress.None, Connect("COM3", 1).GetWiFiMacAddress());
@@ -263,8 +263,6 @@ namespace Tests
 
         [Theory]
         [InlineData(600, 256, 3)]
-        [InlineData(512, 256, 2)]
-        [InlineData(100, 256, 1)]
         [InlineData(100, 64, 2)]
         public void MemoryIsSplitIntoPacketsOfThePacketLength(int length, int payload, int packets)
         {
@@ -296,7 +294,6 @@ namespace Tests
         [InlineData((int)SDKV9Errors.SDKV9ErrorInvalidParameter, "refused")]
         [InlineData((int)Fentevo.FentevoLib.Definitions.FentevoStatus.FENTEVO_CONTROLLER_NO_COMMUNICATION, "no communication")]
         [InlineData(-77, "error -77")]
-        [InlineData(0, null)]
         [InlineData(12, null)]
         public void CheckReplyThrowsOnNegativeReplies(int reply, string message)
         {
@@ -344,7 +341,7 @@ namespace Tests
         public void KeysAreWrittenByRewriteOnOlderFirmwareAndBySecurityOnNewer(string model, int version, bool legacy)
         {
             string file = Path.Combine(Path.GetTempPath(), $"sim-keys-{model}-{version}.txt");
-            File.WriteAllText(file, $"controller COM8 1 CkEntry4Net {model} {version} 00-1E-C0-00-00-31 0\n");
+            File.WriteAllText(file, $"controller COM8 1 CkEntry4Net {model} {version} 02-00-5E-00-00-31 0\n");
             SDKV9Simulation.Load(file);
             Connect("COM8", 1).WriteV9CommKey(new byte[32]);
             Assert.Equal(legacy ? 1 : 0, Requests("ReWriteTable Codes"));

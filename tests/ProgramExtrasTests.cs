@@ -226,7 +226,7 @@ namespace Tests
             Get<TabControl>(form, "tacCommunicationTypes").SelectedTab = Get<TabPage>(form, "tapUDPCommunication");
             var list = Get<ListView>(form, "lstNetworkDevices");
             Call(form, "btnFindNetworkDevices_Click", null, EventArgs.Empty);
-            Assert.Equal(new[] { "00-1E-C0-12-34-56|127.0.0.1|1001" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[5].Text + "|" + i.SubItems[8].Text));
+            Assert.Equal(new[] { "02-00-5E-12-34-56|127.0.0.1|1001" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[5].Text + "|" + i.SubItems[8].Text));
 
             list.Items[0].Selected = true;
             WithDialog<ControllerSettings>(dialog =>
@@ -321,7 +321,6 @@ namespace Tests
             Get<NumericUpDown>(form, "nudLastEventOffset").Value = 0;
             RunOnSelected(form, "btnReadEventOffset_Click", controller);
 
-            Assert.Equal(123456, Get<NumericUpDown>(form, "nudNewEventOffset").Value);
             Assert.Equal(123456, Get<NumericUpDown>(form, "nudLastEventOffset").Value);
         }
     }

@@ -119,10 +119,10 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("mac", "00-1E-C0-12-34-56", true)]
+        [InlineData("mac", "02-00-5E-12-34-56", true)]
         [InlineData("mac", "00:1e:c0:12:34:56", true)]
         [InlineData("mac", "00-00-00-00-00-00", false)]
-        [InlineData("mac", "00-1E-C0-12-34", false)]
+        [InlineData("mac", "02-00-5E-12-34", false)]
         [InlineData("mac", null, false)]
         [InlineData("ip", "255.255.255.0", true)]
         [InlineData("ip", "192.168.1.256", false)]

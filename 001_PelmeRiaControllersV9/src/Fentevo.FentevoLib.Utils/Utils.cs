@@ -85,7 +85,9 @@ namespace Fentevo.FentevoLib.Utils
 
 			if (parent != null)
 			{
-				parent.ChildChanged(state.Message);
+				// A child of no weight adds nothing to its parent's progress.
+				if (weight > 0)
+					parent.ChildChanged(state.Message);
 			}
 			else if (onChanged != null)
 			{

@@ -7,29 +7,29 @@ using System.Text.RegularExpressions;
 
 namespace PelmeRia
 {
-    public interface IFentevoController : IDisposable // used in using(...) blocks
+    public interface IFentevoController : IDisposable
     {
-        FentevoData GetApplicationSettings(); // called right after Connect everywhere; FirmwareUpload.cs:429 keeps the result
+        FentevoData GetApplicationSettings();
         FentevoData GetSettings();
         FentevoData GetMACSettings();
-        PhysicalAddress GetWiFiMacAddress(); // compared with PhysicalAddress.None
+        PhysicalAddress GetWiFiMacAddress();
         string GetWiFiSsid();
-        List<AccessPoint> GetWiFiAccessPoints(); // assigned to List<AccessPoint>
+        List<AccessPoint> GetWiFiAccessPoints();
         void ChangeControllerAddress(byte address);
         void UpdateMACSettings(FentevoData settings);
         void UpdateWiFiSettings(FentevoData settings);
         void UpdateSystemSettings(FentevoData settings);
-        void Commit(bool p1, bool p2, bool p3); // always Commit(true, false, false); meaning of the flags unknown
+        void Commit(bool p1, bool p2, bool p3);
         void Reset();
-        void GetKeyManagerStatus(); // result ignored
+        void GetKeyManagerStatus();
         void Disconnect();
-        void WaitForController(int maxTime = 30000, bool waitForControllerDelay = false); // (30000, false) in Program.cs and ControllerSettings.cs
+        void WaitForController(int maxTime = 30000, bool waitForControllerDelay = false);
         void ResetScrKeypad();
-        void FirmwareUpload(byte[] firmware); // result ignored
-        PelmeRia.Manager.PelmeRiaDiscoveryController ToDiscovery(); // passed to PelmeRiaDiscoveryController.Update(...)
-        void SetProtocolCardKeys(object k1, object k2, object k3, object k4, object k5); // only ever called with five nulls -> five reference/nullable parameters, types unknown
-        PelmeRiaProtocolCardStatus SetProtocolCardSystemCardType(int p1, ProtocolCardSystemCardType type); // first argument literal 0
-        PelmeRiaProtocolCardStatus SetProtocolCardConfiguration(int p1, ushort projectId, ushort doorId, byte[] configurationKey); // first argument literal 0
+        void FirmwareUpload(byte[] firmware);
+        PelmeRia.Manager.PelmeRiaDiscoveryController ToDiscovery();
+        void SetProtocolCardKeys(object k1, object k2, object k3, object k4, object k5);
+        PelmeRiaProtocolCardStatus SetProtocolCardSystemCardType(int p1, ProtocolCardSystemCardType type);
+        PelmeRiaProtocolCardStatus SetProtocolCardConfiguration(int p1, ushort projectId, ushort doorId, byte[] configurationKey);
         void WaitForProtocolCardConfiguration(ulong cardSerial, ushort projectId, ushort doorId, ref uint lockSerial);
         // FentevoV9Controller's own public calls that the program's handlers make
         void SetTime(DateTime now, bool checkLastSetTime);
@@ -40,7 +40,7 @@ namespace PelmeRia
     }
 
     /// <summary>Opens a communication line and connects to the controllers on it.</summary>
-    public class FentevoConnector : IDisposable // used in using(...) blocks
+    public class FentevoConnector : IDisposable
     {
         private readonly PelmeRia.Manager.PelmeRiaDiscoveryCommunicationLine commLine;
         private readonly Fentevo.SDK.V9.SDKV9CommunicationLine line;

@@ -40,7 +40,7 @@ namespace Fentevo.Firmware.Upload
         private void ValidatetxtTransport()
         {
             string transport = txtTransport.Text.Trim();
-            bool valid = Regex.IsMatch(transport, "^[A-Z0-9]+$") ||
+            bool valid = Regex.IsMatch(transport, "^[A-Za-z0-9]+$") ||
                          (transport.Split('.').Length == 4 && IPAddress.TryParse(transport, out _));
 
             txtTransport.BackColor = valid ? SystemColors.Window : Color.LightPink;
@@ -75,11 +75,7 @@ namespace Fentevo.Firmware.Upload
 
         private void cmbCommProtocol_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The V9 communication key belongs to the networked protocol; the classic one has none.
-            bool networked = cmbCommProtocol.SelectedItem is CommunicationProtocol protocol && protocol == CommunicationProtocol.Networked;
-            chbUseCustomV9CommKey.Enabled = networked;
-            if (!networked)
-                chbUseCustomV9CommKey.Checked = false;
+            // The protocol is taken from the combo when the next line is made (GetCommLine).
         }
 
         private void cmbCommStop_Format(object sender, ListControlConvertEventArgs e)

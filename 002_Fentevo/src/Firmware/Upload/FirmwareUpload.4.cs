@@ -595,8 +595,8 @@ namespace Fentevo.Firmware.Upload
         #region Advanced
 
         /// <summary>
-        /// The box above each button is its value: Read shows the controller's event offset in
-        /// nudNewEventOffset, and Write writes nudLastEventOffset, which starts from the value read.
+        /// Read shows the controller's event read offset in nudLastEventOffset and opens it for
+        /// editing; Write writes that box back to the controller.
         /// </summary>
         private async void btnReadEventOffset_Click(object sender, EventArgs e)
         {
@@ -608,7 +608,6 @@ namespace Fentevo.Firmware.Upload
 
             if (offset.HasValue)
             {
-                nudNewEventOffset.Value = offset.Value;
                 nudLastEventOffset.Value = offset.Value;
                 nudLastEventOffset.Enabled = true;
             }
