@@ -12,6 +12,8 @@ namespace PelmeRia
     public class FentevoTibboDevice
     {
         public string MAC, IP, NetMask, Gateway, Version, NetworkInterface, ConnectedFromIP;
+        public string Controller; // model of the controller behind the module, null when none answers there
+        public byte ControllerAddress;
         public ushort Port;
         public uint Timeout;
         public bool DHCP;
@@ -39,7 +41,7 @@ namespace PelmeRia
             return Find(mac, "reset") != null;
         }
 
-        public static bool changeSettingsOfTibboDeviceByMac(string mac, string ip, string port, string netmask, string gateway, string timeout, bool dhcp, string connectedFromIp) // port and timeout are passed as decimal.ToString()
+        public static bool changeSettingsOfTibboDeviceByMac(string mac, string ip, string port, string netmask, string gateway, string timeout, bool dhcp, string connectedFromIp)
         {
             SimulatedModule module = Find(mac, $"change settings to {ip}:{port}");
             if (module == null)
@@ -68,8 +70,10 @@ namespace PelmeRia
 
         private static FentevoTibboDevice ToDevice(SimulatedModule module)
         {
+            SimulatedController controller = SDKV9Simulation.Controllers.FirstOrDefault(c => c.Line == module.Line);
             return new FentevoTibboDevice
             {
+                Controller = controller?.Model, ControllerAddress = controller?.Address ?? 0,
                 MAC = module.MAC, IP = module.IP, Port = module.Port, NetMask = module.NetMask, Gateway = module.Gateway,
                 Timeout = module.Timeout, DHCP = module.DHCP, Version = module.Version,
                 NetworkInterface = LocalIP, ConnectedFromIP = LocalIP,

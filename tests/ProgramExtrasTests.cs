@@ -226,7 +226,7 @@ namespace Tests
             Get<TabControl>(form, "tacCommunicationTypes").SelectedTab = Get<TabPage>(form, "tapUDPCommunication");
             var list = Get<ListView>(form, "lstNetworkDevices");
             Call(form, "btnFindNetworkDevices_Click", null, EventArgs.Empty);
-            Assert.Equal(new[] { "02-00-5E-12-34-56|127.0.0.1|1001" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[5].Text + "|" + i.SubItems[8].Text));
+            Assert.Equal(new[] { "02-00-5E-12-34-56|9Y0|Iron|127.0.0.1|1001" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text + "|" + i.SubItems[4].Text + "|" + i.SubItems[5].Text + "|" + i.SubItems[8].Text));
 
             list.Items[0].Selected = true;
             WithDialog<ControllerSettings>(dialog =>

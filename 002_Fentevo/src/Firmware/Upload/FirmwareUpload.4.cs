@@ -355,7 +355,9 @@ namespace Fentevo.Firmware.Upload
         {
             var controller = new PelmeRiaDiscoveryController();
             controller.Chipset = "Tibbo";
-            controller.Model = string.Empty;
+            controller.Model = device.Controller ?? string.Empty;
+            controller.Address = device.ControllerAddress;
+            controller.Kind = device.ControllerAddress >= 250 && device.ControllerAddress <= 254 ? ControllerKind.Blue : ControllerKind.Iron;
             controller.VersionString = device.Version;
             controller.CommLine = new PelmeRiaDiscoveryCommunicationLine();
             controller.CommLine.Transport = CommType.UDP;
@@ -374,7 +376,7 @@ namespace Fentevo.Firmware.Upload
             item.SubItems.Add(controller.Model);
             item.SubItems.Add(device.Version);
             item.SubItems.Add(controller.Chipset);
-            item.SubItems.Add(string.Empty);
+            item.SubItems.Add(device.Controller == null ? string.Empty : controller.Kind.ToString());
             item.SubItems.Add(device.IP);
             item.SubItems.Add(device.NetMask);
             item.SubItems.Add(device.Gateway);
