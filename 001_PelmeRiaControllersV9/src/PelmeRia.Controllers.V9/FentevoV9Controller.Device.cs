@@ -160,7 +160,11 @@ namespace PelmeRia.Controllers.V9
 		/// <summary>Reads a key=value text table (one pair a line, ended by a zero byte).</summary>
 		private FentevoData ReadData(SDKV9Table table)
 		{
-			byte[] memory = MemoryRead(table, 0, DataTableSize);
+			// Read a packet at a time until the zero byte that ends the text.
+			int packetLength = GetPacketLength(0);
+			byte[] memory = new byte[0];
+			while (memory.Length < DataTableSize && Array.IndexOf(memory, (byte)0) < 0)
+				memory = memory.Concat(MemoryRead(table, memory.Length, Math.Min(packetLength, DataTableSize - memory.Length))).ToArray();
 			int length = Array.IndexOf(memory, (byte)0);
 			var data = new FentevoData();
 			foreach (string line in Encoding.UTF8.GetString(memory, 0, length < 0 ? memory.Length : length).Split('\n'))
