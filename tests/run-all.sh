@@ -11,7 +11,8 @@ trap 'kill $XVFB_PID 2>/dev/null; wait $XVFB_PID 2>/dev/null; rm -f "$DPYFILE"' 
 for i in $(seq 1 100); do [ -s "$DPYFILE" ] && break; sleep 0.1; done
 export DISPLAY=":$(cat "$DPYFILE")"
 
-mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+PACKAGES=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+timeout 1800 mono "${PACKAGES%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/bin/Release/net48/Tests.dll -noshadow -xml tests/results.xml
 RC=$?
 p=$(sed -n 's/.*<assembly [^>]* passed="\([0-9]*\)".*/\1/p' tests/results.xml)
