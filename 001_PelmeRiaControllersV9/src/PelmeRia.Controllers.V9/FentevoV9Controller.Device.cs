@@ -35,9 +35,9 @@ namespace PelmeRia.Controllers.V9
 		public FentevoData GetApplicationSettings()
 		{
 			GetConnectedControlelerType();
-			FentevoData data = ReadData(SDKV9Table.Identification);
+			FentevoData data = identification;
 			data.Set("Address", Address.ToString());
-			data.Set("Kind", GetKind().ToString());
+			data.Set("Kind", FentevoDevices.GetKind(Address).ToString());
 			InitSettings = data;
 			return data;
 		}
@@ -138,13 +138,10 @@ namespace PelmeRia.Controllers.V9
 				VersionString = $"{connectedControllerVersion / 10000}.{connectedControllerVersion / 100 % 100}.{connectedControllerVersion % 100}",
 				Type = type,
 				Mode = ReadData(SDKV9Table.SystemSettings).Get("DeviceType", ControllerDeviceType.StandAlone),
-				Kind = GetKind(),
+				Kind = FentevoDevices.GetKind(Address),
 				HardwareFuses = GetHardwareFuses(),
 			};
 		}
-
-		/// <summary>Iron: addresses 1..249 and 255; Blue: 250..254.</summary>
-		private ControllerKind GetKind() => Address >= 250 && Address <= 254 ? ControllerKind.Blue : ControllerKind.Iron;
 
 		private HardwareFuses GetHardwareFuses() => (HardwareFuses)identification.Get("HardwareFuses", 0);
 

@@ -156,6 +156,12 @@ namespace PelmeRia
 			return type == ControllerType.CkEntry4Net || type == ControllerType.CkEntryEthNoKeys;
 		}
 
+		/// <summary>Iron: addresses 1..249 and 255; Blue: 250..254.</summary>
+		public static ControllerKind GetKind(byte address)
+		{
+			return address >= 250 && address <= 254 ? ControllerKind.Blue : ControllerKind.Iron;
+		}
+
 		public static bool IsFingerController(ControllerType type)
 		{
 			// None of the controller types here has a fingerprint reader.

@@ -137,20 +137,24 @@ namespace Fentevo.Firmware.Upload
 
         private void btnSelectAll_Click(object sender, EventArgs e)
         {
-            lstControllers_SelectedIndexChanged_Enabled = false;
-            foreach (ListViewItem item in lstControllers.Items)
-                item.Selected = true;
-            lstControllers_SelectedIndexChanged_Enabled = true;
-            lstControllers_SelectedIndexChanged(sender, e);
+            SelectAllControllers(true);
         }
 
         private void btnClearSelected_Click(object sender, EventArgs e)
         {
+            SelectAllControllers(false);
+        }
+
+        /// <summary>
+        /// Selects or deselects every row; the buttons follow once, after the last row.
+        /// </summary>
+        private void SelectAllControllers(bool selected)
+        {
             lstControllers_SelectedIndexChanged_Enabled = false;
             foreach (ListViewItem item in lstControllers.Items)
-                item.Selected = false;
+                item.Selected = selected;
             lstControllers_SelectedIndexChanged_Enabled = true;
-            lstControllers_SelectedIndexChanged(sender, e);
+            lstControllers_SelectedIndexChanged(lstControllers, EventArgs.Empty);
         }
 
         private void btnClearList_Click(object sender, EventArgs e)
@@ -270,9 +274,9 @@ namespace Fentevo.Firmware.Upload
         /// </summary>
         private PelmeRiaDiscoveryController GetController(byte address, FentevoConnector connector)
         {
+            // Connect has read the controller's identity already.
             using (IFentevoController fentevoController = connector.Connect(address, commLine.Bus))
             {
-                fentevoController.GetApplicationSettings();
                 PelmeRiaDiscoveryController controller = fentevoController.ToDiscovery();
                 controller.CommLine = commLine;
                 controller.Progress = Progress.AttachChildProgress(0);

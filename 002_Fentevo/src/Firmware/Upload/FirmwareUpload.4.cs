@@ -357,7 +357,7 @@ namespace Fentevo.Firmware.Upload
             controller.Chipset = "Tibbo";
             controller.Model = device.Controller ?? string.Empty;
             controller.Address = device.ControllerAddress;
-            controller.Kind = device.ControllerAddress >= 250 && device.ControllerAddress <= 254 ? ControllerKind.Blue : ControllerKind.Iron;
+            controller.Kind = FentevoDevices.GetKind(device.ControllerAddress);
             controller.VersionString = device.Version;
             controller.CommLine = new PelmeRiaDiscoveryCommunicationLine();
             controller.CommLine.Transport = CommType.UDP;
@@ -501,9 +501,12 @@ namespace Fentevo.Firmware.Upload
         // Index of each cmbConfigurationType item.
         private const int ConfigureKey = 0, ConfigureDoor = 1, ConfigureKeyAndDoor = 2, CreateBatteryChangeCard = 3, CreateDisassemblyCard = 4;
 
+        // Only the door configurations use the door number.
+        private bool UsesDoorId => cmbConfigurationType.SelectedIndex == ConfigureDoor || cmbConfigurationType.SelectedIndex == ConfigureKeyAndDoor;
+
         private void cmbConfigurationType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            nudDoorID.Enabled = cmbConfigurationType.SelectedIndex == ConfigureDoor || cmbConfigurationType.SelectedIndex == ConfigureKeyAndDoor;
+            nudDoorID.Enabled = UsesDoorId;
         }
 
         private void cmbIPCOM_DropDown(object sender, EventArgs e)
@@ -557,7 +560,7 @@ namespace Fentevo.Firmware.Upload
                 nudPort.Enabled = enabled;
                 nudAddress.Enabled = enabled;
                 cmbConfigurationType.Enabled = enabled;
-                nudDoorID.Enabled = enabled && (cmbConfigurationType.SelectedIndex == ConfigureDoor || cmbConfigurationType.SelectedIndex == ConfigureKeyAndDoor);
+                nudDoorID.Enabled = enabled && UsesDoorId;
             });
         }
 
