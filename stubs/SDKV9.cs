@@ -147,7 +147,8 @@ namespace Fentevo.SDK.V9
                 SimulatedController device = SDKV9Simulation.Find(name, address, param);
                 retVal = device == null ? (int)SDKV9Errors.SDKV9ErrorTimeout : action(device);
             }
-            SDKV9Simulation.Log.Info($"[{name}] address {address}: {request} -> {retVal}");
+            string bus = param.Bus == 0 ? "" : $" behind {param.BusController}";
+            SDKV9Simulation.Log.Info($"[{name}] address {address}{bus}: {request} -> {retVal}");
             return retVal;
         }
     }
@@ -161,5 +162,6 @@ namespace Fentevo.SDK.V9
         public byte[] CommKey = DefaultCommKey;
         public uint Timeout;
         public int Bus; // 0 primary, 1 secondary
+        public byte BusController; // on the secondary bus: the address of the controller whose bus it is
     }
 }

@@ -36,7 +36,13 @@ namespace Fentevo.SDK.V9
                 switch (f[0].ToLowerInvariant())
                 {
                     case "controller":
-                        newControllers.Add(new SimulatedController(f[1], byte.Parse(f[2]), f[3], f[4], int.Parse(f[5]), f[6], int.Parse(f[7]), f.Length > 8 ? f[8] : ""));
+                    case "reader":
+                        // A reader's line is followed by the address of the controller whose secondary bus it is on.
+                        int bus = f[0].ToLowerInvariant() == "reader" ? 1 : 0;
+                        newControllers.Add(new SimulatedController(f[1], byte.Parse(f[2 + bus]), f[3 + bus], f[4 + bus], int.Parse(f[5 + bus]), f[6 + bus], int.Parse(f[7 + bus]), f.Length > 8 + bus ? f[8 + bus] : "")
+                        {
+                            Bus = bus, BusController = bus == 0 ? (byte)0 : byte.Parse(f[2]),
+                        });
                         break;
                     case "module":
                         newModules.Add(new SimulatedModule
@@ -78,9 +84,9 @@ namespace Fentevo.SDK.V9
 
         internal static SimulatedController Find(string line, byte address, SDKV9Param param)
         {
-            // Only the device at that address on that line and bus, holding the same key, answers.
-            return Controllers.FirstOrDefault(c => string.Equals(c.Line, line, StringComparison.OrdinalIgnoreCase)
-                && c.Address == address && param.Bus == 0 && (param.CommKey ?? SDKV9Param.DefaultCommKey).SequenceEqual(c.CommKey));
+            // Only the device at that address on that line and bus (a secondary bus: behind that controller), holding the same key, answers.
+            return Controllers.FirstOrDefault(c => string.Equals(c.Line, line, StringComparison.OrdinalIgnoreCase) && c.Address == address
+                && c.Bus == param.Bus && (c.Bus == 0 || c.BusController == param.BusController) && (param.CommKey ?? SDKV9Param.DefaultCommKey).SequenceEqual(c.CommKey));
         }
     }
 
@@ -95,6 +101,8 @@ namespace Fentevo.SDK.V9
 
         public string Line;
         public byte Address;
+        public int Bus; // 0 primary, 1 the secondary bus of the controller at BusController
+        public byte BusController;
         public string Type, Model, MAC;
         public int Version, HardwareFuses;
         public byte[] CommKey = (byte[])SDKV9Param.DefaultCommKey.Clone();

@@ -270,18 +270,27 @@ namespace Tests
         }
 
         [Fact]
-        public void ProtocolReaderSearchAsksTheSecondaryBusOfTheSelectedController()
+        public void ProtocolReaderSearchFindsTheReadersBehindTheSelectedControllerOnly()
         {
             using (FirmwareUpload form = Search("COM3"))
             {
-                SelectOnly(form, 2);
+                SelectOnly(form, 1);
                 Click(form, "btnFindProtocolReaders_Click");
                 WaitFor(() => List(form).Enabled);
 
                 Assert.True(Get<Label>(form, "lblProtocolReaders").Visible);
-                Assert.Equal(2, Get<NumericUpDown>(form, "nudControlerAddress").Value);
-                Assert.Equal(CommunicationBus.Secondary, Get<PelmeRiaDiscoveryCommunicationLine>(form, "commLine").Bus);
+                Assert.Equal("Search succeeded on 2 devices.", Status(form));
+                Assert.Equal("9P1 9.5.0 CkEntry4Net ProtocolReader COM3 1,9P2 9.5.10 CkEntryEthNoKeys ProtocolReader COM3 2",
+                    string.Join(",", List(form).Items.Cast<ListViewItem>().Select(i => string.Join(" ", new[] { 0, 1, 2, 3, 5, 6 }.Select(c => i.SubItems[c].Text)))));
+
+                Click(form, "btnFindControllersOnLine_Click");
+                WaitFor(() => List(form).Enabled);
+                SelectOnly(form, 2);
+                Click(form, "btnFindProtocolReaders_Click");
+                WaitFor(() => List(form).Enabled);
+
                 Assert.StartsWith("Search failed. No controller answered", Status(form));
+                Assert.Empty(List(form).Items);
             }
         }
 

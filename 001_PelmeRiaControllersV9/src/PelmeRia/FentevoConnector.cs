@@ -83,19 +83,21 @@ namespace PelmeRia
             if (!line.IsOpen && !line.Open())
                 throw new FentevoExceptionCommunication($"Communication line {line} can not be opened.");
 
-            var controller = new PelmeRia.Controllers.V9.FentevoV9Controller(line, CreateParam(bus), address, commLine);
+            // On the secondary bus the line's address is the controller whose bus it is.
+            var controller = new PelmeRia.Controllers.V9.FentevoV9Controller(line, CreateParam(bus, commLine.Address), address, commLine);
             controller.GetApplicationSettings();
             return controller;
         }
 
-        /// <summary>Returns the addresses that answer: the given one, or with address 0 every address 1..255. Reports 0..90 % on progress.</summary>
+        /// <summary>Returns the addresses that answer: the given one, or with address 0 every address 1..255. On the secondary bus,
+        /// address is the controller whose bus is searched, and every address 1..255 behind it is asked. Reports 0..90 % on progress.</summary>
         public byte[] Ping(byte address, CommunicationBus bus, Fentevo.FentevoLib.Utils.TaskProgress progress)
         {
             if (!line.IsOpen && !line.Open())
                 throw new FentevoExceptionCommunication($"Communication line {line} can not be opened.");
 
-            Fentevo.SDK.V9.SDKV9Param param = CreateParam(bus);
-            byte[] addresses = address == 0 ? Enumerable.Range(1, 255).Select(a => (byte)a).ToArray() : new[] { address };
+            Fentevo.SDK.V9.SDKV9Param param = CreateParam(bus, address);
+            byte[] addresses = address == 0 || bus == CommunicationBus.Secondary ? Enumerable.Range(1, 255).Select(a => (byte)a).ToArray() : new[] { address };
             var answered = new List<byte>();
             for (int i = 0; i < addresses.Length; i++)
             {
@@ -125,13 +127,14 @@ namespace PelmeRia
             line.Close();
         }
 
-        private Fentevo.SDK.V9.SDKV9Param CreateParam(CommunicationBus bus)
+        private Fentevo.SDK.V9.SDKV9Param CreateParam(CommunicationBus bus, byte busController)
         {
             return new Fentevo.SDK.V9.SDKV9Param
             {
                 CommKey = commLine.customV9CommKey ?? Fentevo.SDK.V9.SDKV9Param.DefaultCommKey,
                 Timeout = commLine.Timeout,
                 Bus = (int)bus,
+                BusController = bus == CommunicationBus.Secondary ? busController : (byte)0,
             };
         }
     }
