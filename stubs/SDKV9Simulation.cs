@@ -144,7 +144,24 @@ namespace Fentevo.SDK.V9
                 Array.Copy(BitConverter.GetBytes(pendingLockSerial), 0, tables[table], LockSerialOffset, 4);
                 pendingLockSerial = 0;
             }
+            if (table == SDKV9Table.EventOffset)
+            {
+                // The host's read offset, then the write offset that the device keeps: the record after its newest event.
+                byte[] offsets = tables.TryGetValue(table, out byte[] stored) ? stored : new byte[0];
+                Array.Resize(ref offsets, Math.Max(offsets.Length, 8));
+                Array.Copy(BitConverter.GetBytes(EventCount()), 0, offsets, 4, 4);
+                tables[table] = offsets;
+            }
             return tables.TryGetValue(table, out byte[] data) ? data : new byte[0];
+        }
+
+        private int EventCount()
+        {
+            byte[] events = Table(SDKV9Table.Events);
+            int count = 0;
+            while ((count + 1) * EventRecordSize <= events.Length && events[count * EventRecordSize + 7] != 0)
+                count++;
+            return count;
         }
 
         public byte[] Read(SDKV9Table table, int offset, int length)
@@ -245,10 +262,7 @@ namespace Fentevo.SDK.V9
                 CommKey = codes.Take(32).ToArray();
 
             DateTime now = DateTime.Now;
-            byte[] events = Table(SDKV9Table.Events);
-            int count = 0;
-            while ((count + 1) * EventRecordSize <= events.Length && events[count * EventRecordSize + 7] != 0)
-                count++;
+            int count = EventCount();
             byte[] record = new byte[EventRecordSize];
             Array.Copy(BitConverter.GetBytes((ushort)(((now.Year - 2000) << 9) | (now.Month << 5) | now.Day)), 0, record, 0, 2);
             Array.Copy(BitConverter.GetBytes((ushort)((now.Hour << 11) | (now.Minute << 5) | (now.Second >> 1))), 0, record, 2, 2);

@@ -243,12 +243,14 @@ namespace Tests
         // ---- issue 10: the update list
 
         [Fact]
-        public void UpdateListKeepsOnlyNewerVersions()
+        public void UpdateListKeepsOnlyNewerVersionsAndTheChosenOneIsStarted()
         {
             string updates = Path.Combine(dir, "updates");
             Directory.CreateDirectory(updates);
-            foreach (string name in new[] { "FirmwareUpload-v2.3.9.0.exe", "FirmwareUpload-v2.4.0.0.exe", "FirmwareUpload-v2.4.0.1.exe", "FirmwareUpload-v3.0.0.0.exe", "readme.txt" })
+            foreach (string name in new[] { "FirmwareUpload-v2.3.9.0.exe", "FirmwareUpload-v2.4.0.0.exe", "FirmwareUpload-v2.4.0.1.exe", "readme.txt" })
                 File.WriteAllText(Path.Combine(updates, name), name);
+            // The stand-in installer that the build puts in stubs/updates/.
+            File.Copy(Path.Combine(SourceFolder(), "..", "stubs", "updates", "FirmwareUpload-v2.5.0.0.exe"), Path.Combine(updates, "FirmwareUpload-v3.0.0.0.exe"));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -270,6 +272,15 @@ namespace Tests
 
                     Assert.Equal(new[] { "FirmwareUpload-v2.4.0.1.exe", "FirmwareUpload-v3.0.0.0.exe" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                     Assert.EndsWith("/files/FirmwareUpload-v3.0.0.0.exe", (string)list.Items[1].Tag);
+
+                    // The update is downloaded and started silently, and the dialog ends with OK.
+                    string installer = Path.Combine(dir, "FirmwareUpload-v3.0.0.0.exe");
+                    var update = (System.Threading.Tasks.Task)typeof(FirmwareUpdateResults).GetMethod("Update", All, null, new[] { typeof(string), typeof(string) }, null)
+                        .Invoke(results, new[] { list.Items[1].Tag, installer });
+                    WaitFor(() => update.IsCompleted && File.Exists(Path.ChangeExtension(installer, ".log")));
+                    Assert.Null(update.Exception);
+                    Assert.Equal(DialogResult.OK, results.DialogResult);
+                    Assert.EndsWith("ran with arguments: /SILENT" + Environment.NewLine, File.ReadAllText(Path.ChangeExtension(installer, ".log")));
                 }
                 finally
                 {
@@ -282,13 +293,20 @@ namespace Tests
         // ---- issue 11: Lockart configuration and Advanced
 
         [Theory]
+        [InlineData(0, 0, "Configuration card set.")]
         [InlineData(3, 0, "Battery change card created.")]
         [InlineData(1, 5, "Lock unit with serial number 7005 configured.")]
         public void ConfigurationWorkerWritesCardsThroughTheController(int configurationType, int door, string status)
         {
             FirmwareUpload form = ShowForm();
             Call(form, "pictureBox1_DoubleClick", null, EventArgs.Empty);
-            Get<TabControl>(form, "tacCommunicationTypes").SelectedTab = Get<TabPage>(form, "tapLockartConfiguration");
+            var tabs = Get<TabControl>(form, "tacCommunicationTypes");
+            tabs.SelectedTab = Get<TabPage>(form, "tapCryptoKeys");
+            Application.DoEvents();
+            Assert.True(Get<Button>(form, "btnGenerateLockartKey").Visible);
+            Get<Button>(form, "btnGenerateLockartKey").PerformClick();
+            byte[] lockartKey = (byte[])CryptoKey.GetProperty("keyData", All).GetValue(Get(form, "selectedKey"));
+            tabs.SelectedTab = Get<TabPage>(form, "tapLockartConfiguration");
             Get<ComboBox>(form, "cmbIPCOM").Text = "127.0.0.1";
             Get<NumericUpDown>(form, "nudAddress").Value = 1;
             Get<ComboBox>(form, "cmbConfigurationType").SelectedIndex = configurationType;
@@ -308,6 +326,9 @@ namespace Tests
             Assert.Equal(door > 0 ? "7005" : string.Empty, row.Cells[2].Value);
             if (door > 0)
                 Assert.True(Get<NumericUpDown>(form, "nudDoorID").Value > door);
+            // Only "Configure key" writes the active Lockart key with the card (ConfigurationKey, after the card's request header).
+            using (IFentevoController controller = new FentevoConnector("127.0.0.1", 1001).Connect(1))
+                Assert.Equal(configurationType == 0 ? lockartKey : new byte[32], controller.MemoryRead(SDKV9Table.ProtocolCards, 21, 32));
         }
 
         [Fact]
@@ -317,11 +338,14 @@ namespace Tests
             PelmeRiaDiscoveryController controller = SearchAndSelect(form, 2);
             Get<NumericUpDown>(form, "nudLastEventOffset").Value = 123456;
 
+            // A reset logs one event on the controller, which moves its write offset past it.
+            RunOnSelected(form, "btnReset_Click", controller);
             RunOnSelected(form, "btnWriteEventOffset_Click", controller);
             Get<NumericUpDown>(form, "nudLastEventOffset").Value = 0;
             RunOnSelected(form, "btnReadEventOffset_Click", controller);
 
             Assert.Equal(123456, Get<NumericUpDown>(form, "nudLastEventOffset").Value);
+            Assert.Equal(1, Get<NumericUpDown>(form, "nudNewEventOffset").Value);
         }
     }
 }

@@ -131,21 +131,47 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("btnConnect_Click", 2, "Connect succeeded on 1 device.", "9Y2 2")]
-        [InlineData("btnConnect_Click", 7, "Connect failed.", "")]
-        [InlineData("btn0Search_Click", 5, "Search succeeded on 1 device.", "TR1 5")]
-        [InlineData("btn0Search_Click", 7, "Search failed.", "")]
-        public void OneControllerIsAddedFromTheAddressBox(string handler, int address, string status, string rows)
+        [InlineData(5, "Search succeeded on 1 device.", "TR1 5")]
+        [InlineData(7, "Search failed.", "")]
+        public void FindOneControllerSearchesTheAddressBox(int address, string status, string rows)
         {
             using (FirmwareUpload form = NewForm())
             {
                 Get<TextBox>(form, "txtTransport").Text = "COM3";
                 Get<NumericUpDown>(form, "nudControlerAddress").Value = address;
-                Click(form, handler);
+                Click(form, "btn0Search_Click");
                 WaitFor(() => List(form).Enabled);
 
                 Assert.StartsWith(status, Status(form));
                 Assert.Equal(rows, string.Join(",", List(form).Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + " " + i.SubItems[6].Text)));
+            }
+        }
+
+        /// <summary>Connect adds the controller in the address box to the list; the status covers it alone, and the rows
+        /// already listed keep theirs.</summary>
+        [Fact]
+        public void ConnectReportsOnlyTheControllerItAskedFor()
+        {
+            using (FirmwareUpload form = NewForm())
+            {
+                Func<string> rows = () => string.Join(",", List(form).Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + " " + i.SubItems[9].Text));
+                Get<TextBox>(form, "txtTransport").Text = "COM3";
+                Get<NumericUpDown>(form, "nudControlerAddress").Value = 1;
+                Click(form, "btn0Search_Click");
+                WaitFor(() => List(form).Enabled);
+
+                Get<NumericUpDown>(form, "nudControlerAddress").Value = 3;
+                Click(form, "btnConnect_Click");
+                WaitFor(() => List(form).Enabled);
+                Assert.StartsWith("Connect failed. Controller COM3/3: no answer", Status(form));
+                Assert.Equal(System.Drawing.Color.Red, Get<StatusStrip>(form, "statusStripBottom").Items[0].ForeColor);
+                Assert.Equal("9Y1 Search succeeded. ", rows());
+
+                Get<NumericUpDown>(form, "nudControlerAddress").Value = 2;
+                Click(form, "btnConnect_Click");
+                WaitFor(() => List(form).Enabled);
+                Assert.Equal("Connect succeeded on 1 device.", Status(form));
+                Assert.Equal("9Y1 Search succeeded. ,9Y2 Connect succeeded. ", rows());
             }
         }
 

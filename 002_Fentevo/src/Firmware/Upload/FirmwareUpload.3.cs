@@ -106,6 +106,8 @@ namespace Fentevo.Firmware.Upload
         private async void btnConnect_Click(object sender, EventArgs e)
         {
             commLine = GetCommLine(CommunicationBus.Primary);
+            // Only the controller asked for takes part: the rows already listed keep their status.
+            SelectAllControllers(false);
             disableButtons();
             ProgressStart("Connect");
 
@@ -455,7 +457,8 @@ namespace Fentevo.Firmware.Upload
 
         private void FirmwareUpload_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // The constructor reads these elements back on the next start.
+            // The constructor reads these elements back on the next start; Mono does not create the folder for it.
+            Directory.CreateDirectory(Path.GetDirectoryName(xmlSettingsFile));
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             using (XmlWriter writer = XmlWriter.Create(xmlSettingsFile, settings))

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.IO.Ports;
@@ -395,7 +394,9 @@ namespace Fentevo.Firmware.Upload
             if (device == null)
                 throw new Exception("Network device " + line.MAC + " did not answer.");
 
-            lstNetworkDevices.Items[item.Index] = NetworkDeviceItem(device);
+            int index = item.Index;
+            lstNetworkDevices.Items[index] = NetworkDeviceItem(device);
+            lstNetworkDevices.Items[index].Selected = true;
         }
 
         private void btnRefreshNetworkDevice_Click(object sender, EventArgs e)
@@ -453,13 +454,14 @@ namespace Fentevo.Firmware.Upload
         }
 
         /// <summary>
-        /// Opens a file that ships beside the program with the system's viewer.
+        /// Shows the text of a file that ships beside the program, titled with its name.
         /// </summary>
         private void OpenProgramFile(string fileName)
         {
             try
             {
-                Process.Start(Path.Combine(Path.GetDirectoryName(Program.AssemblyLocation), fileName));
+                string text = File.ReadAllText(Path.Combine(Path.GetDirectoryName(Program.AssemblyLocation), fileName));
+                MessageBox.Show(this, text, Path.GetFileNameWithoutExtension(fileName), MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -484,10 +486,12 @@ namespace Fentevo.Firmware.Upload
         }
 
         /// <summary>
-        /// Brings back the two tabs that the constructor removes.
+        /// Brings back the two tabs that the constructor removes, and the Lockart key button that
+        /// the designer hides.
         /// </summary>
         private void pictureBox1_DoubleClick(object sender, EventArgs e)
         {
+            btnGenerateLockartKey.Visible = true;
             if (!tacCommunicationTypes.TabPages.Contains(tapLockartConfiguration))
                 tacCommunicationTypes.TabPages.Add(tapLockartConfiguration);
             if (!tacCommunicationTypes.TabPages.Contains(tapAdvanced))
@@ -601,20 +605,23 @@ namespace Fentevo.Firmware.Upload
 
         /// <summary>
         /// Read shows the controller's event read offset in nudLastEventOffset and opens it for
-        /// editing; Write writes that box back to the controller.
+        /// editing, and its write offset (after its newest event) in nudNewEventOffset; Write
+        /// writes the read offset back to the controller.
         /// </summary>
         private async void btnReadEventOffset_Click(object sender, EventArgs e)
         {
-            int? offset = null;
+            byte[] offsets = null;
             await DoWork("Read event offset", (controller, fentevoController, data) =>
             {
-                offset = BitConverter.ToInt32(fentevoController.MemoryRead(SDKV9Table.EventOffset, 0, 4), 0);
+                // The table holds the read offset, then the write offset that the controller keeps.
+                offsets = fentevoController.MemoryRead(SDKV9Table.EventOffset, 0, 8);
             });
 
-            if (offset.HasValue)
+            if (offsets != null)
             {
-                nudLastEventOffset.Value = offset.Value;
+                nudLastEventOffset.Value = BitConverter.ToInt32(offsets, 0);
                 nudLastEventOffset.Enabled = true;
+                nudNewEventOffset.Value = BitConverter.ToInt32(offsets, 4);
             }
         }
 
