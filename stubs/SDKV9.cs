@@ -12,7 +12,7 @@ namespace Fentevo.SDK.V9
         ApplicationControl = 7, TestReset = 8, Codes = 9, Messages = 10, DataForSlave = 11, Cards = 12,
         // tables the controller library's own code needs
         Identification = 20, SystemSettings = 21, MACSettings = 22, WiFiSettings = 23, Firmware = 24,
-        KeypadImages = 25, KeypadSounds = 26, Events = 27, EventOffset = 28, ProtocolCards = 29,
+        KeypadImages = 25, KeypadSounds = 26, Events = 27, EventOffset = 28, ProtocolCards = 29, WiFiAccessPoints = 30,
     }
 
     [Flags]

@@ -44,6 +44,9 @@ namespace Fentevo.SDK.V9
                             Bus = bus, BusController = bus == 0 ? (byte)0 : byte.Parse(f[2]),
                         });
                         break;
+                    case "networks":
+                        FindLoaded(newControllers, f).Networks.AddRange(f.Skip(3));
+                        break;
                     case "module":
                         newModules.Add(new SimulatedModule
                         {
@@ -61,6 +64,12 @@ namespace Fentevo.SDK.V9
                 modules = newModules;
             }
             Log.Info($"Loaded {newControllers.Count} controllers and {newModules.Count} network modules from {path}");
+        }
+
+        /// <summary>The controller that an entry names by its line and address, loaded from an earlier line.</summary>
+        private static SimulatedController FindLoaded(List<SimulatedController> loaded, string[] f)
+        {
+            return loaded.First(c => string.Equals(c.Line, f[1], StringComparison.OrdinalIgnoreCase) && c.Address == byte.Parse(f[2]) && c.Bus == 0);
         }
 
         private static void EnsureLoaded()
@@ -106,6 +115,7 @@ namespace Fentevo.SDK.V9
         public string Type, Model, MAC;
         public int Version, HardwareFuses;
         public byte[] CommKey = (byte[])SDKV9Param.DefaultCommKey.Clone();
+        public readonly List<string> Networks = new List<string>(); // the Wi-Fi access points it sees
 
         private readonly Dictionary<SDKV9Table, byte[]> tables = new Dictionary<SDKV9Table, byte[]>();
         private readonly byte[] factorySettings;
@@ -138,6 +148,10 @@ namespace Fentevo.SDK.V9
             if (table == SDKV9Table.Identification)
             {
                 return Encoding.UTF8.GetBytes($"Type={Type}\nModel={Model}\nVersion={Version}\nMACAddress={MAC}\nHardwareFuses={HardwareFuses}\n");
+            }
+            if (table == SDKV9Table.WiFiAccessPoints)
+            {
+                return Encoding.UTF8.GetBytes(string.Concat(Networks.Select((ssid, i) => $"SSID{i + 1}={ssid}\n")));
             }
             if (table == SDKV9Table.ProtocolCards && pendingLockSerial != 0 && DateTime.Now >= lockConfirmAt)
             {

@@ -79,7 +79,7 @@ namespace Tests
                 settings.Add("DeviceType", ControllerDeviceType.OnlineController);
                 settings.Add("ColorsIdle", System.Drawing.Color.Red);
                 var wifi = new FentevoData();
-                wifi.Add("WifiSSID", "Lab");
+                wifi.Add("WifiSSID", "FentevoGuest");
                 var mac = new FentevoData();
                 mac.Add("MACRFIDAntennaCalibration", 12m);
                 controller.ChangeControllerAddress(7);
@@ -104,8 +104,9 @@ namespace Tests
                 Assert.Equal(ControllerDeviceType.OnlineController, settings.Get("DeviceType", ControllerDeviceType.StandAlone));
                 Assert.Equal(System.Drawing.Color.Red.ToArgb(), settings.Get("ColorsIdle", System.Drawing.Color.Black).ToArgb());
                 Assert.Equal(7, settings.Get("Address", 0));
-                Assert.Equal("Lab", controller.GetWiFiSsid());
-                Assert.Equal("Lab", controller.GetWiFiAccessPoints().Single().SSID);
+                Assert.Equal("FentevoGuest", controller.GetWiFiSsid());
+                // The networks the device sees, not only the one it is set to.
+                Assert.Equal(new[] { "FentevoOffice", "FentevoGuest" }, controller.GetWiFiAccessPoints().Select(a => a.SSID));
                 Assert.Equal(PhysicalAddress.Parse("02-00-5E-00-00-02"), controller.GetWiFiMacAddress());
                 Assert.Equal(12, controller.GetMACSettings().Get("MACRFIDAntennaCalibration", 0));
                 Assert.Equal("02-00-5E-00-00-02", controller.GetMACSettings().Get("MACAddress"));

@@ -74,11 +74,11 @@ namespace PelmeRia.Controllers.V9
 			return ReadData(SDKV9Table.WiFiSettings).Get("WifiSSID", string.Empty);
 		}
 
-		/// <summary>The access points the device sees: the network it is set to.</summary>
+		/// <summary>The access points the device sees, one SSID a key (SSID1, SSID2, ...) of its access-point table.</summary>
 		public List<AccessPoint> GetWiFiAccessPoints()
 		{
-			string ssid = GetWiFiSsid();
-			return ssid.Length == 0 ? new List<AccessPoint>() : new List<AccessPoint> { new AccessPoint(ssid) };
+			FentevoData data = ReadData(SDKV9Table.WiFiAccessPoints);
+			return data.Keys.Select(key => new AccessPoint(data.Get(key))).ToList();
 		}
 
 		/// <summary>Gives the device a new address; it answers there after the next reset.</summary>
