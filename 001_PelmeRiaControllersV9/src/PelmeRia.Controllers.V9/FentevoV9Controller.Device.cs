@@ -98,9 +98,9 @@ namespace PelmeRia.Controllers.V9
 
 		/// <summary>Makes the written settings permanent; with reset the device restarts with them.</summary>
 		/// <param name="reset">Reset the device after the commit.</param>
-		/// <param name="p2">Not used by V9 devices.</param>
-		/// <param name="p3">Not used by V9 devices.</param>
-		public void Commit(bool reset, bool p2, bool p3)
+		/// <param name="waitForController">Not used by V9 devices: the callers wait for the device themselves.</param>
+		/// <param name="waitForControllerDelay">Not used by V9 devices.</param>
+		public void Commit(bool reset, bool waitForController, bool waitForControllerDelay)
 		{
 			CheckReply(_CommunicationLine.ExecuteFunction(Address, 0, SDKV9Functions.Commit, _Param, SDKV9Attributes.None));
 			if (reset)
@@ -216,19 +216,21 @@ namespace PelmeRia.Controllers.V9
 		#region Protocol cards
 
 		/// <summary>Writes the five protocol-card keys; a null key is written as zeros.</summary>
-		public void SetProtocolCardKeys(object k1, object k2, object k3, object k4, object k5)
+		public void SetProtocolCardKeys(object protocolCardKey1, object protocolCardKey2, object protocolCardKey3, object protocolCardKey4, object protocolCardKey5)
 		{
 			FentevoByteTable def = _Definitions.DefProtocolCard;
-			byte[] keys = new object[] { k1, k2, k3, k4, k5 }.SelectMany(k => (k as byte[] ?? new byte[0]).Concat(new byte[16]).Take(16)).ToArray();
+			byte[] keys = new object[] { protocolCardKey1, protocolCardKey2, protocolCardKey3, protocolCardKey4, protocolCardKey5 }.SelectMany(k => (k as byte[] ?? new byte[0]).Concat(new byte[16]).Take(16)).ToArray();
 			MemoryWrite(SDKV9Table.ProtocolCards, def.GetAddressOf("Keys"), keys);
 		}
 
-		public PelmeRiaProtocolCardStatus SetProtocolCardSystemCardType(int p1, ProtocolCardSystemCardType type)
+		/// <summary>Writes a battery-change or disassembly card; readerNumber is the reader that writes it (callers pass 0; a V9 device writes at its own reader).</summary>
+		public PelmeRiaProtocolCardStatus SetProtocolCardSystemCardType(int readerNumber, ProtocolCardSystemCardType type)
 		{
 			return WriteProtocolCard(type, 0, 0, new byte[0]);
 		}
 
-		public PelmeRiaProtocolCardStatus SetProtocolCardConfiguration(int p1, ushort projectId, ushort doorId, byte[] configurationKey)
+		/// <summary>Writes a configuration card for the door; readerNumber is the reader that writes it (callers pass 0; a V9 device writes at its own reader).</summary>
+		public PelmeRiaProtocolCardStatus SetProtocolCardConfiguration(int readerNumber, ushort projectId, ushort doorId, byte[] configurationKey)
 		{
 			return WriteProtocolCard(ProtocolCardSystemCardType.None, projectId, doorId, configurationKey);
 		}

@@ -221,9 +221,6 @@ namespace Fentevo.Firmware.Upload
             if (selectedKey == null)
                 return;
 
-            if (MessageBox.Show(this, "Delete key \"" + selectedKey.Name + "\"?", "Delete key", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
-                return;
-
             KeysHandling.DeleteKey(CryptoKeyFile, selectedKey);
             LoadAllKeys();
         }

@@ -241,7 +241,7 @@ internal static class Program
             else
               correct = false;
 
-            if (correct && ushort.TryParse(PortEth, out _))
+            if (correct)
             {
               PelmeRiaDiscoveryController controller = new PelmeRia.Manager.PelmeRiaDiscoveryController();
 
