@@ -44,6 +44,11 @@ namespace Fentevo.SDK.V9
                             Bus = bus, BusController = bus == 0 ? (byte)0 : byte.Parse(f[2]),
                         });
                         break;
+                    case "cards":
+                        // The users at start: one record a card, the card number first.
+                        byte[] cards = f.Skip(3).SelectMany(card => BitConverter.GetBytes(uint.Parse(card)).Concat(new byte[SimulatedController.CardRecordSize - 4])).ToArray();
+                        FindLoaded(newControllers, f).Write(SDKV9Table.Cards, 0, cards, cards.Length);
+                        break;
                     case "networks":
                         FindLoaded(newControllers, f).Networks.AddRange(f.Skip(3));
                         break;
@@ -105,7 +110,7 @@ namespace Fentevo.SDK.V9
         // Layout of the ProtocolCards table as the device keeps it: the device fills in the card serial, the lock serial
         // and the status; the host writes its request at RequestOffset (card type, project id, door id, configuration key).
         private const int CardSerialOffset = 0, LockSerialOffset = 8, StatusOffset = 12, RequestOffset = 16;
-        private const int CardRecordSize = 16; // Cards: one record per card, the card number first (UInt32 LE)
+        internal const int CardRecordSize = 16; // Cards: one record per card, the card number first (UInt32 LE)
         private const int EventRecordSize = 8; // Events: date, time, odd second, function, reader, 1 = valid
 
         public string Line;

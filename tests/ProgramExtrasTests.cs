@@ -76,7 +76,7 @@ namespace Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                    T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => !(f is FirmwareUpload));
                     if (dialog == null || !dialog.Visible)
                         return;
                     timer.Stop();
@@ -329,6 +329,31 @@ namespace Tests
             // Only "Configure key" writes the active Lockart key with the card (ConfigurationKey, after the card's request header).
             using (IFentevoController controller = new FentevoConnector("127.0.0.1", 1001).Connect(1))
                 Assert.Equal(configurationType == 0 ? lockartKey : new byte[32], controller.MemoryRead(SDKV9Table.ProtocolCards, 21, 32));
+        }
+
+        [Theory]
+        [InlineData(1, new uint[] { 10012345, 10023456, 10034567, 0 })]
+        [InlineData(2, new uint[0])]
+        public void DownloadUsersSavesTheUserTableUpToItsFirstEmptyPacket(byte address, uint[] cards)
+        {
+            FirmwareUpload form = ShowForm();
+            PelmeRiaDiscoveryController controller = SearchAndSelect(form, address);
+            foreach (ListViewItem item in Get<ListView>(form, "lstControllers").Items)
+                item.Selected = item.Tag == controller;
+            string file = Path.Combine(dir, "Users.bin");
+            // The save dialog is Mono's own form: its file name box and its Save button are answered.
+            WithDialog<Form>(dialog =>
+            {
+                var controls = new List<Control>();
+                for (var open = new List<Control> { dialog }; open.Count > 0; open = open.SelectMany(c => c.Controls.Cast<Control>()).ToList())
+                    controls.AddRange(open);
+                controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            }, () => RunOnSelected(form, "btnDownloadUsers_Click", controller));
+
+            byte[] users = File.ReadAllBytes(file);
+            Assert.Equal(cards.Length == 0 ? 0 : 256, users.Length);
+            Assert.Equal(cards, Enumerable.Range(0, cards.Length).Select(i => BitConverter.ToUInt32(users, 16 * i)));
         }
 
         [Fact]
