@@ -97,7 +97,7 @@ namespace Tests
             return form;
         }
 
-        /// <summary>Searches the COM3 line on the Fentevo tab and selects the controller at the address.</summary>
+        /// <summary>Searches the COM3 line on the Fentevo tab and selects only the controller at the address.</summary>
         private static PelmeRiaDiscoveryController SearchAndSelect(FirmwareUpload form, byte address)
         {
             Get<TextBox>(form, "txtTransport").Text = "COM3";
@@ -105,6 +105,7 @@ namespace Tests
             Get<Button>(form, "btnFindControllersOnLine").PerformClick();
             var list = Get<ListView>(form, "lstControllers");
             WaitFor(() => list.Items.Count > 0 && Get<GroupBox>(form, "grbConnectController").Enabled);
+            Call(form, "btnClearSelected_Click", null, EventArgs.Empty);
             ListViewItem item = list.Items.Cast<ListViewItem>().First(i => ((PelmeRiaDiscoveryController)i.Tag).Address == address);
             item.Selected = true;
             Application.DoEvents();
@@ -338,8 +339,6 @@ namespace Tests
         {
             FirmwareUpload form = ShowForm();
             PelmeRiaDiscoveryController controller = SearchAndSelect(form, address);
-            foreach (ListViewItem item in Get<ListView>(form, "lstControllers").Items)
-                item.Selected = item.Tag == controller;
             string file = Path.Combine(dir, "Users.bin");
             // The save dialog is Mono's own form: its file name box and its Save button are answered.
             WithDialog<Form>(dialog =>
