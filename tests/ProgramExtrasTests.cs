@@ -332,6 +332,34 @@ namespace Tests
                 Assert.Equal(configurationType == 0 ? lockartKey : new byte[32], controller.MemoryRead(SDKV9Table.ProtocolCards, 21, 32));
         }
 
+        [Fact]
+        public void ConfigurationWorkerWaitsBetweenTriesWhenTheLineIsLost()
+        {
+            FirmwareUpload form = ShowForm();
+            Call(form, "pictureBox1_DoubleClick", null, EventArgs.Empty);
+            Get<TabControl>(form, "tacCommunicationTypes").SelectedTab = Get<TabPage>(form, "tapLockartConfiguration");
+            Get<ComboBox>(form, "cmbIPCOM").Text = "COM3";
+            Get<NumericUpDown>(form, "nudAddress").Value = 1;
+            Get<ComboBox>(form, "cmbConfigurationType").SelectedIndex = 1;
+            Get<NumericUpDown>(form, "nudDoorID").Value = 5;
+            var grid = Get<DataGridView>(form, "dgvConfiguration");
+            Get<Button>(form, "btnStartConfiguration").PerformClick();
+            WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => ((string)r.Cells[3].Value).StartsWith("Configuration card set, waiting")));
+
+            // The COM3 adapter is unplugged before the lock confirms: the line no longer opens.
+            string unplugged = Path.Combine(dir, "unplugged.txt");
+            File.WriteAllLines(unplugged, File.ReadAllLines(SimFile).Where(l => !l.Contains("COM3")));
+            SDKV9Simulation.Load(unplugged);
+            int reports = 0;
+            grid.CellValueChanged += (sender, e) => reports += e.ColumnIndex == 3 ? 1 : 0;
+            var watch = Stopwatch.StartNew();
+            WaitFor(() => watch.ElapsedMilliseconds > 1500);
+            Get<Button>(form, "btnStopConfiguration").PerformClick();
+            WaitFor(() => Get(form, "configurationCTS") == null);
+
+            Assert.Equal(1, reports);
+        }
+
         [Theory]
         [InlineData(1, new uint[] { 10012345, 10023456, 10034567, 0 })]
         [InlineData(2, new uint[0])]

@@ -229,20 +229,32 @@ namespace Tests
         public void CommandLineUploadsToEachTransportAndSkipsAMalformedController()
         {
             string packed = PackedFirmware(dir);
-            var start = new ProcessStartInfo("mono", $"\"{Exe}\" vhod={packed} controller=1,0.0.0.0,Serial,COM3 controller=1,127.0.0.1,UDP,1001 " +
-                                                     "controller=1,0.0.0.0,USB,FT123456 controller=2,1.2,Serial,COM3")
-            { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = dir };
+            string output = RunCommandLine($"vhod={packed} controller=1,0.0.0.0,Serial,COM3 controller=1,127.0.0.1,UDP,1001 " +
+                                           "controller=1,0.0.0.0,USB,FT123456 controller=2,1.2,Serial,COM3 controller=1,0.0.0.0,USB,");
+
+            Assert.Contains("File is ok", output);
+            Assert.Contains("Firmware 90900 started COM3/1", output);
+            Assert.Contains("Firmware 90900 started 127.0.0.1:1001/1", output);
+            Assert.Contains("Firmware 90900 started FT123456/1", output);
+            Assert.Contains("[COM3] address 1: ExecuteFunction ResetScrKeypad", output);
+            Assert.DoesNotContain("COM3] address 2", output);
+
+            // A file that is no firmware file is uploaded to no controller.
+            output = RunCommandLine($"vhod={Path.ChangeExtension(packed, ".hex")} controller=1,0.0.0.0,Serial,COM3");
+            Assert.Contains("Bad file!!!", output);
+            Assert.DoesNotContain("[COM3]", output);
+        }
+
+        /// <summary>The program with these arguments; its output, once it has ended with no error.</summary>
+        private string RunCommandLine(string arguments)
+        {
+            var start = new ProcessStartInfo("mono", $"\"{Exe}\" {arguments}") { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = dir };
             using (Process process = Process.Start(start))
             {
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
-
-                Assert.Contains("File is ok", output);
-                Assert.Contains("Firmware 90900 started COM3/1", output);
-                Assert.Contains("Firmware 90900 started 127.0.0.1:1001/1", output);
-                Assert.Contains("Firmware 90900 started FT123456/1", output);
-                Assert.Contains("[COM3] address 1: ExecuteFunction ResetScrKeypad", output);
-                Assert.DoesNotContain("COM3] address 2", output);
+                Assert.True(process.ExitCode == 0, output);
+                return output;
             }
         }
 

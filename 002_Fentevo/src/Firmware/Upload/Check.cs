@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -21,19 +22,20 @@ class Check
       length = index;
       i++;
     }
-    return result;
+    // The fourth octet must end the address: the text ends there or a ',' follows it.
+    return result && (length > IP.Length || IP[length - 1] == ',');
   }
 
   /// <summary>
-  /// Accepts a decimal value from 0 to 255; on any successful integer parse, length is set to the
-  /// text length.
+  /// Accepts a decimal value from 0 to 255, digits only; on any successful integer parse, length is
+  /// set to the text length.
   /// </summary>
   public bool IsAddressOk(string s, ref int length)
   {
     bool result = false;
     int val;
 
-    if (Int32.TryParse(s, out val))
+    if (Int32.TryParse(s, NumberStyles.None, CultureInfo.InvariantCulture, out val))
     {
       if (val >= 0 && val < 256)
         result = true;

@@ -114,8 +114,11 @@ namespace Fentevo.Firmware.Upload
                             Controller.Address = address;
                         }
 
-                        // Step 1: Set MAC settings.
-                        fentevoController.UpdateMACSettings(macSettings);
+                        // Step 1: Set MAC settings, only where they were read.
+                        if (FentevoDevices.V7to9Controllers.Contains(Controller.Type))
+                        {
+                            fentevoController.UpdateMACSettings(macSettings);
+                        }
 
                         // Step 2: Set standard settings.
                         fentevoController.UpdateSystemSettings(settings);

@@ -746,6 +746,10 @@ namespace Fentevo.Firmware.Upload {
         }
 
         private async void setNetworkDeviceSettings() {
+            // The controls are read here on the UI thread; the worker uses only these copies.
+            string ipAddress = txtIpAddress.Text, netPort = nudNetPort.Value.ToString(), netmask = txtNetmask.Text,
+                   gateway = txtGateway.Text, netTimeout = nudNetTimeout.Value.ToString();
+            bool enableDHCP = chbEnableDHCP.Checked;
             try {
 
                 var task = Task.Run(() => {
@@ -753,12 +757,12 @@ namespace Fentevo.Firmware.Upload {
                     // as a communication failure.
                     if (!FentevoTibboDiscovery.changeSettingsOfTibboDeviceByMac(
                         Controller.CommLine.MAC,
-                        txtIpAddress.Text,
-                        nudNetPort.Value.ToString(),
-                        txtNetmask.Text,
-                        txtGateway.Text,
-                        nudNetTimeout.Value.ToString(),
-                        chbEnableDHCP.Checked,
+                        ipAddress,
+                        netPort,
+                        netmask,
+                        gateway,
+                        netTimeout,
+                        enableDHCP,
                         Controller.CommLine.ConnectedFromIP
                         )) {
                         throw new InvalidOperationException();

@@ -58,6 +58,8 @@ namespace Fentevo.Firmware.Upload {
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "WebRequest error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Without the list, nothing is known of the latest version.
+                return;
             }
             // Handle no updates.
             if (lstUpdates.Items.Count == 0)

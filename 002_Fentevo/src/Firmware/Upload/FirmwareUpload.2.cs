@@ -106,8 +106,9 @@ namespace Fentevo.Firmware.Upload
                                             form.UpdateConfigurationItem(doorId, status.CardSerial, 0, "Configuration card set, waiting lock configuration confirmation...");
 
                                             // Retries the wait until a lock confirms or the user
-                                            // cancels; each failure only updates the status text,
-                                            // and the same connection and card serial are kept.
+                                            // cancels; each failure updates the status text and
+                                            // waits 2 seconds, and the same connection and card
+                                            // serial are kept.
                                             while (!form.configurationCTS.Token.IsCancellationRequested)
                                             {
                                                 try
@@ -122,6 +123,8 @@ namespace Fentevo.Firmware.Upload
                                                 catch (Exception waitEx)
                                                 {
                                                     form.UpdateConfigurationItem(doorId, status.CardSerial, 0, "Configuration card set, waiting lock configuration confirmation... " + waitEx.Message);
+                                                    if (!form.configurationCTS.Token.IsCancellationRequested)
+                                                        Thread.Sleep(2000);
                                                 }
                                             }
                                         }

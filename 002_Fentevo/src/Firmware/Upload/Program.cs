@@ -206,7 +206,7 @@ internal static class Program
                 str.Clear();
                 str.Append(s);
                 
-                if (str.Length >= 16 + commaIndex2)
+                if (str.Length > 16 + commaIndex2)
                 {
                   str.Remove(0, 16 + commaIndex2);
                   USBport = str.ToString();
@@ -263,6 +263,10 @@ internal static class Program
             }
           }
       }
+
+      // Without a firmware file that is ok, no controller is uploaded to.
+      if (!fileOk)
+        controllers.Clear();
 
       // Controllers are uploaded one after another. Any exception here is not caught and ends the
       // run.
