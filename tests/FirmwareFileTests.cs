@@ -38,11 +38,15 @@ namespace Tests
         [Fact]
         public void PackThenUnpack_GivesTheHexDataInEvenCountOf128ByteBlocks()
         {
-            string packed = Pack(TempCopy("9Y1_90900.hex"), out bool ok);
+            // The end record ends the data: the blank line after it is not read.
+            string packed = Pack(TempCopy("9Y1_90900.hex", File.ReadAllLines(HexFile).Concat(new[] { "" }).ToArray()), out bool ok);
             Assert.True(ok);
             Assert.Equal(0, new FileInfo(packed).Length % 128);
 
-            Assert.True(new FirmwareCommon(packed).DecryptFirmware(out byte[] firmware));
+            // A file that another program holds open for reading only is read all the same.
+            byte[] firmware;
+            using (File.OpenRead(packed))
+                Assert.True(new FirmwareCommon(packed).DecryptFirmware(out firmware));
 
             byte[] data = HexData();
             Assert.Equal(0, firmware.Length % 256);
@@ -52,7 +56,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TamperedFile_IsRefused()
+        public void TamperedOrMissingFile_IsRefused()
         {
             string packed = Pack(TempCopy("9Y1_90900.hex"), out bool ok);
             byte[] bytes = File.ReadAllBytes(packed);
@@ -60,11 +64,12 @@ namespace Tests
             File.WriteAllBytes(packed, bytes);
 
             Assert.False(new FirmwareCommon(packed).DecryptFirmware(out _));
+            Assert.Throws<FileNotFoundException>(() => new FirmwareCommon(packed + ".missing").DecryptFirmware(out _));
         }
 
         [Theory]
         [InlineData(":10000000146301004E454E5445564F2039593120FF")]   // bad checksum
-        [InlineData(":100000021463010046454E5445564F20395931205C")]   // record type 2 is not known
+        [InlineData(":100000061463010046454E5445564F203959312058")]   // record type 6 is not known
         public void BadHexLine_PackingReportsFalseAndWritesNothing(string badLine)
         {
             string[] lines = File.ReadAllLines(HexFile);

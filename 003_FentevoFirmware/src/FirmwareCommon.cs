@@ -410,7 +410,7 @@ namespace Fentevo.Firmware
             myFile.Clear();
             try
             {
-                FileStream myStream = new FileStream(filePath, FileMode.Open);
+                FileStream myStream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                 long i;
                 long len = myStream.Length;
                 i = 0;
@@ -425,6 +425,8 @@ namespace Fentevo.Firmware
             catch (Exception ex)
             {
                 string s = ex.Message;
+                // a file that can not be read is no firmware: the caller gets the error
+                throw;
             }
             return myFile;
         }

@@ -102,6 +102,7 @@ namespace Fentevo.Firmware
             {
                 case 0: break;
                 case 1: break;
+                case 2: break;
                 case 3: break;
                 case 4: break;
                 case 5: break;
@@ -183,10 +184,10 @@ namespace Fentevo.Firmware
             bool ret = true;
             if (s.Length<9)
                 return false;
-            if (!(s[2] == 0x00 && s[1] == 0x00 && s[7] == 0x00 && s[6] == 0x00 &&
-                s[5] == 0x00 && s[4] == 0x00 && s[3] == 0x00))
+            if (!(s[2] == '0' && s[1] == '0' && s[7] == '0' && s[6] == '0' &&
+                s[5] == '0' && s[4] == '0' && s[3] == '0'))
                 return false;
-            if (s[8] != 0x01)
+            if (s[8] != '1')
                 return false;
             return ret;
         }
@@ -214,10 +215,9 @@ namespace Fentevo.Firmware
 
                 pom = checkLine(ref s, ref sum);
                 b = lastLine(ref s);
-                if (b && s != null)
+                // The end record ends the data; nothing after it is read.
+                if (b && pom)
                 {
-                    isOk = false;
-                    by.Clear();
                     break;
                 }
                 if (pom)

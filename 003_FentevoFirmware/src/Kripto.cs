@@ -53,6 +53,7 @@ namespace Fentevo.Firmware
 
             int bytesWritten = encryptor.TransformBlock(toEncrypt, 0,
                                 toEncrypt.Length, encrypted, 0);
+            encryptor.Dispose();
 
             return encrypted;
         }
@@ -77,6 +78,7 @@ namespace Fentevo.Firmware
 
             decryptor.TransformBlock(toDecrypt, 0,
                                 toDecrypt.Length, decrypted, 0);
+            decryptor.Dispose();
 
             return decrypted;
 
