@@ -293,11 +293,11 @@ namespace PelmeRia.Controllers.V9
 
 				ret = new DateTime(year, month, day, hour, minute, second);
 			}
-			catch
+			catch (Exception ex)
 			{
-				// Any read or parse failure returns 2000-01-01 instead of throwing, so callers
-				// cannot tell a real date from a failed read.
-				ret = new DateTime(2000, 1, 1);
+				// Any read or parse failure is passed on, so callers never take a made-up date for
+				// the device's time.
+				throw new FentevoExceptionCommunication($"Unable to read the time of controller {DeviceId}: {ex.Message}");
 			}
 
 			return ret;
