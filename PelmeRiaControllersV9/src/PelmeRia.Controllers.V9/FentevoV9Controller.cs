@@ -25,11 +25,11 @@ namespace PelmeRia.Controllers.V9
 		{
 			// The master record is built before the table is cleared, so a failure while building
 			// leaves the device table as it was.
-			byte[] memoryE = PrepareMaster();
+			byte[] memory = PrepareMaster();
 			ClearTable(SDKV9Table.Masters);
 
 			// Isi memory masters dengan value baru
-			MemoryWrite(SDKV9Table.Masters, 0, memoryE);
+			MemoryWrite(SDKV9Table.Masters, 0, memory);
 			Log(Message.FentevoDebug, $"Masters written.", nameof(ClearMasters), DeviceId);
 		}
 
@@ -123,7 +123,7 @@ namespace PelmeRia.Controllers.V9
 					expFrom = (ushort)((item.ValidFrom.Hour << 8) + item.ValidFrom.Minute);
 					// A ValidTo at exact midnight means end of day and is sent as 0x1800 (24:00),
 					// not as 00:00, which would close the interval before it opens.
-					expTo = item.ValidTo == item.ValidTo.Date ? (unchecked((ushort)0x1800)) : (ushort)((item.ValidTo.Hour << 8) + item.ValidTo.Minute);
+					expTo = item.ValidTo == item.ValidTo.Date ? (ushort)0x1800 : (ushort)((item.ValidTo.Hour << 8) + item.ValidTo.Minute);
 				}
 				else
 				{
@@ -132,7 +132,7 @@ namespace PelmeRia.Controllers.V9
 					expFrom = (ushort)((item.From.Hour << 8) + item.From.Minute);
 					// A To value at exact midnight is sent as 24:00 (0x1800) so the interval runs
 					// to the end of the day.
-					expTo = item.To == item.To.Date ? (unchecked((ushort)0x1800)) : (ushort)((item.To.Hour << 8) + item.To.Minute);
+					expTo = item.To == item.To.Date ? (ushort)0x1800 : (ushort)((item.To.Hour << 8) + item.To.Minute);
 				}
 
 				// Copy & reset record
@@ -198,7 +198,7 @@ namespace PelmeRia.Controllers.V9
 				{
 					// A read of zero length from DefRecTypeB only shows that the device answers;
 					// the data itself is not used.
-					int retVal = _CommunicationLine.ReadTable(Address, SDKV9Table.DefRecTypeB, 0, 0, 0, _Param, 0);
+					int retVal = _CommunicationLine.ReadTable(Address, SDKV9Table.DefRecTypeB, 0, 0, SDKV9Attributes.None, _Param, 0);
 					if (retVal == 0)
 					{                       
 						// Stop the sw
@@ -351,11 +351,11 @@ namespace PelmeRia.Controllers.V9
 			// Reads are split into packets of GetPacketLength bytes, for example length 600 with
 			// 256-byte packets gives 2 full reads of 256 and one of 88.
 			int packetMaxLength = this.GetPacketLength(chunkSize);
-			int packetCount = (int)(length / packetMaxLength);
+			int packetCount = length / packetMaxLength;
 
 			for (int i = 0; i < packetCount; i++)
 			{
-				byte[] memoryPart = this.MemoryPacketRead(table, offset + (i * packetMaxLength), packetMaxLength, retry, 0, true);
+				byte[] memoryPart = this.MemoryPacketRead(table, offset + (i * packetMaxLength), packetMaxLength, retry, SDKV9Attributes.None, true);
 				memoryStream.Write(memoryPart, 0, memoryPart.Length);
 
 				// Progress runs 0..(packetCount-1)*100/packetCount per full packet; the remainder
@@ -365,7 +365,7 @@ namespace PelmeRia.Controllers.V9
 
 			if (length % packetMaxLength > 0)
 			{
-				byte[] memoryPart = this.MemoryPacketRead(table, offset + (packetCount * packetMaxLength), length % packetMaxLength, retry, 0, true);
+				byte[] memoryPart = this.MemoryPacketRead(table, offset + (packetCount * packetMaxLength), length % packetMaxLength, retry, SDKV9Attributes.None, true);
 				memoryStream.Write(memoryPart, 0, memoryPart.Length);
 			}
 
@@ -388,7 +388,7 @@ namespace PelmeRia.Controllers.V9
 		/// </summary>
 		private byte[] MemoryPacketRead(SDKV9Table table, int offset, int length)
 		{
-			return this.MemoryPacketRead(table, offset, length, this.PacketRetryCount, 0, true);
+			return this.MemoryPacketRead(table, offset, length, this.PacketRetryCount, SDKV9Attributes.None, true);
 		}
 
 		/// <summary>
@@ -421,7 +421,7 @@ namespace PelmeRia.Controllers.V9
 				// retVal bi trebao biti ili error ili broj koliko je karaktera procitano.
 				if (retVal >= 0 && (!checkReplyLength || retVal == length))
 				{
-					this._CommunicationLine.GetReplyData((int)retVal, ref retBytes);
+					this._CommunicationLine.GetReplyData(retVal, ref retBytes);
 					this.DeviceStatus.PacketNumOKInc();
 					break;
 				}
@@ -482,7 +482,7 @@ namespace PelmeRia.Controllers.V9
 				memoryPart = FentevoByteTable.GetSubArray(memory, i * packetMaxLength, packetMaxLength);
 
 				// Slanje jednog "chunk-a"
-				this.MemoryPacketWrite(table, Convert.ToUInt32(offset + (i * packetMaxLength)), memoryPart, retry, 0);
+				this.MemoryPacketWrite(table, Convert.ToUInt32(offset + (i * packetMaxLength)), memoryPart, retry, SDKV9Attributes.None);
 
 				// Progress is reported only for full packets; Complete is called even when the
 				// remainder packet was the only one sent.
@@ -493,7 +493,7 @@ namespace PelmeRia.Controllers.V9
 			if (memory.Length % packetMaxLength > 0)
 			{
 				memoryPart = FentevoByteTable.GetSubArray(memory, packetCount * packetMaxLength, memory.Length % packetMaxLength);
-				this.MemoryPacketWrite(table, Convert.ToUInt32(offset + (packetCount * packetMaxLength)), memoryPart, retry, 0);
+				this.MemoryPacketWrite(table, Convert.ToUInt32(offset + (packetCount * packetMaxLength)), memoryPart, retry, SDKV9Attributes.None);
 			}
 
 			progress?.Complete();
@@ -507,7 +507,7 @@ namespace PelmeRia.Controllers.V9
 		/// <param name="memory">Memorija koja se upisuje na kontroler</param>
 		private void MemoryPacketWrite(SDKV9Table table, uint offset, byte[] memory)
 		{
-			this.MemoryPacketWrite(table, offset, memory, PacketRetryCount, 0);
+			this.MemoryPacketWrite(table, offset, memory, PacketRetryCount, SDKV9Attributes.None);
 		}
 
 		/// <summary>
@@ -533,7 +533,7 @@ namespace PelmeRia.Controllers.V9
 				}
 
 				// Slanje jednog paketa koji se specificira
-				retVal = this._CommunicationLine.WriteTable(this.Address, table, (uint)offset, (uint)memory.Length, memory, (SDKV9Attributes)atr, _Param, CalcTableAccessKey(table));
+				retVal = this._CommunicationLine.WriteTable(this.Address, table, offset, (uint)memory.Length, memory, atr, _Param, CalcTableAccessKey(table));
 
 				// Salje se ponovo ukoliko smo dobili gresku prilikom slanja paketa
 				if (retVal >= 0)
@@ -577,7 +577,7 @@ namespace PelmeRia.Controllers.V9
 		{
 			// With writeBack the device is asked to copy EEPROM to RAM after the write; otherwise
 			// no attribute is sent.
-			var atributes = writeBack ? SDKV9Attributes.WriteFromEEPROMToRAM : 0;
+			var atributes = writeBack ? SDKV9Attributes.WriteFromEEPROMToRAM : SDKV9Attributes.None;
 			int retVal = (int)FentevoStatus.FENTEVO_CONTROLLER_NO_EFFECT;
 
 			for (int attemptNo = 0; attemptNo <= retry; attemptNo++)
@@ -590,7 +590,7 @@ namespace PelmeRia.Controllers.V9
 				}
 
 				// Slanje jednog paketa koji se specificira
-				retVal = this._CommunicationLine.ReWriteTable(this.Address, table, (uint)offset, (uint)memory.Length, memory, atributes, this._Param);
+				retVal = this._CommunicationLine.ReWriteTable(this.Address, table, offset, (uint)memory.Length, memory, atributes, this._Param);
 
 				// Salje se ponovo ukoliko smo dobili gresku prilikom slanja paketa
 				if (retVal >= 0)
@@ -628,9 +628,6 @@ namespace PelmeRia.Controllers.V9
 			// Only ApplicationControl and TestReset get a key; every other table is sent key 0.
 			if (table == SDKV9Table.ApplicationControl || table == SDKV9Table.TestReset)
 			{
-				// This value is always overwritten two lines below.
-				key = uint.MaxValue - 1;
-
 				DateTime now = DateTime.Now;
 
 				// The key is built from the local clock: the high 16 bits are table*second+year
@@ -693,7 +690,7 @@ namespace PelmeRia.Controllers.V9
 			// Each text is cut to 80 characters and ends with a NUL, and the texts are packed one
 			// after another with no padding, so their offsets depend on the lengths before them.
 			var data =
-				texts.SelectMany(t => ((Encoding)fentevoUnicodeEncoding).GetBytes(t.Truncate(80) + "\0")).ToArray();
+				texts.SelectMany(t => fentevoUnicodeEncoding.GetBytes(t.Truncate(80) + "\0")).ToArray();
 
 			// Cleared first so text left from a longer earlier set does not show after the new
 			// NULs.
@@ -764,7 +761,7 @@ namespace PelmeRia.Controllers.V9
 			if (functionNumber == (int) SDKV9Functions.SetLockProfile || functionNumber == (int) SDKV9Functions.ShowMessage || functionNumber == (int) SDKV9Functions.ReadNumber)
 			{
 				byte dataLength = Convert.ToByte(data.Length);
-				readerNumber = (int) 0;
+				readerNumber = 0;
 
 				// Pozivamo metodu iz V9 sdk-a
 				retVal = this._CommunicationLine.ExecuteFunction2(Address, (byte) readerNumber, (SDKV9Functions) functionNumber, _Param, data, dataLength, (SDKV9Attributes) functionAttributes);
@@ -931,9 +928,9 @@ namespace PelmeRia.Controllers.V9
 			// The time word packs hour in bits 15-11, minute in bits 10-5 and seconds/2 in bits
 			// 4-0; the top bit of secondLower adds the odd second. For example 0x8A6F with 0x80
 			// gives 17:19:31.
-			int hour = (int)((timeUpper & 0xF800) >> 11);
-			int minute = (int)((timeUpper & 0x7E0) >> 5);
-			int second = (int)(((timeUpper & 0x1F) << 1) + (secondLower >> 7));
+			int hour = (timeUpper & 0xF800) >> 11;
+			int minute = (timeUpper & 0x7E0) >> 5;
+			int second = ((timeUpper & 0x1F) << 1) + (secondLower >> 7);
 
 			try
 			{

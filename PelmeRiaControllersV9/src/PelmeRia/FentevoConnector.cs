@@ -62,7 +62,7 @@ namespace PelmeRia
 			}
 		}
 
-		/// <summary>A line to host with the default line settings (FirmwareUpload.2.cs, configuration-card worker): host is an IPv4
+		/// <summary>A line to host with the default line settings: host is an IPv4
 		/// address reached over UDP at port, a COM port or a USB serial, told from the text.</summary>
 		public FentevoConnector(string host, ushort port)
 			: this(new PelmeRia.Manager.PelmeRiaDiscoveryCommunicationLine
@@ -103,7 +103,7 @@ namespace PelmeRia
 			for (int i = 0; i < addresses.Length; i++)
 			{
 				// A read of zero length only shows that the device answers.
-				if (line.ReadTable(addresses[i], Fentevo.SDK.V9.SDKV9Table.DefRecTypeB, 0, 0, 0, param, 0) == 0)
+				if (line.ReadTable(addresses[i], Fentevo.SDK.V9.SDKV9Table.DefRecTypeB, 0, 0, Fentevo.SDK.V9.SDKV9Attributes.None, param, 0) == 0)
 					answered.Add(addresses[i]);
 				progress?.Report(90 * (i + 1) / addresses.Length);
 			}
