@@ -39,16 +39,16 @@ namespace Fentevo.Firmware
             }
         }
 
-        public FirmwareCommon(string encriptedFirmwareFile, string decriptedFirmwareFile)
+        public FirmwareCommon(string hexFile, string encryptedFile)
         {
             // with two file names the encrypted output is written to the second file
-            filePath = encriptedFirmwareFile;
-            outFile = decriptedFirmwareFile;
+            filePath = hexFile;
+            outFile = encryptedFile;
 
             try
             {
                 kr = new Kripto();
-                hw = new HexWizard(encriptedFirmwareFile);
+                hw = new HexWizard(hexFile);
             }
             catch (Exception ex)
             {
@@ -186,7 +186,7 @@ namespace Fentevo.Firmware
         private bool unpack(ref List<byte> toDecrypt)
         {
             
-            byte[] part128 = new byte[128];
+            byte[] part128;
             int i=0;
             int len = toDecrypt.Count;
             while (i + 128 < len)
@@ -262,9 +262,8 @@ namespace Fentevo.Firmware
             // get control sum from header
             // read data from header and check it, if it is ok return true
 
-            byte[] head = new byte[256];
             i = 0;
-            head = part(256, ref i, ref toDecrypt);
+            byte[] head = part(256, ref i, ref toDecrypt);
             mySum = BitConverter.ToUInt64(head, 192);
             if (mySum == mySum1)
                 return true;
@@ -316,7 +315,7 @@ namespace Fentevo.Firmware
                 // in spite of that encrypted file can be with 128 more length than original
                 // not a big deal
 
-                byte[] part128 = new byte[128];
+                byte[] part128;
 
                 // first encription , piece by piece
                 int pos;
@@ -422,9 +421,8 @@ namespace Fentevo.Firmware
                 myStream.Close();
                 myFile.AddRange(b);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
                 // a file that can not be read is no firmware: the caller gets the error
                 throw;
             }
@@ -433,11 +431,9 @@ namespace Fentevo.Firmware
 
         public bool DecryptFirmware(out byte[] newFirmware)
         {
-            bool isOk = true;
-            List<byte> myFile = new List<byte>();
-            myFile = readFile();
+            List<byte> myFile = readFile();
 
-            isOk = unpack(ref myFile);
+            bool isOk = unpack(ref myFile);
             List<byte[]> myFirmware = new List<byte[]>();
 
             int j;
@@ -511,7 +507,7 @@ namespace Fentevo.Firmware
             byte[] bl = new byte[cntLine * 128];
             for (i = 0; i < cntLine; i++)
             {
-                pos = (int)(i * 128);
+                pos = i * 128;
                 for (j = 0; j < 128; j++)
                     bl[pos + j] = myFirmware[i][j];
             }

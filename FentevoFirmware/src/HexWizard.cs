@@ -69,8 +69,7 @@ namespace Fentevo.Firmware
         private int tComplement(uint i)
         {
             int j;
-            byte[] by=new byte[4];
-            by = BitConverter.GetBytes(i);
+            byte[] by = BitConverter.GetBytes(i);
             j= by[0];
             j = ~j + 1;
             return j;
@@ -83,7 +82,6 @@ namespace Fentevo.Firmware
                 return true; // this is only once - from reading function so file is ok (can be ok)
             int len = s.Length;
             int i = 1;
-            int num;
             int j,k;
             j = k = 0;
             sum = 0;
@@ -147,14 +145,11 @@ namespace Fentevo.Firmware
 
         private string getLine(ref StreamReader sr)
         {
-            string s;
             if (!sr.EndOfStream )
             {
-                s = sr.ReadLine();
-                return s;
+                return sr.ReadLine();
             }
-            s = null;
-            return s;
+            return null;
         }
         private byte[] lineToByte(ref string s)
         {
@@ -164,7 +159,6 @@ namespace Fentevo.Firmware
                 return null;
             int num;
             int i;
-            bool pom = true;
             num = s.Length;
             char ch = s[0];
             by[0] = (byte)ch;
@@ -173,7 +167,7 @@ namespace Fentevo.Firmware
             {
                 ch = s[2 * i - 1];
                 char cch = s[2 * i];
-                pom = toInt(ch, cch, ref num);
+                toInt(ch, cch, ref num);
                 by[i] = (byte)num;
             }
 
@@ -181,7 +175,6 @@ namespace Fentevo.Firmware
         }
 
         private bool lastLine(ref string s) { 
-            bool ret = true;
             if (s.Length<9)
                 return false;
             if (!(s[2] == '0' && s[1] == '0' && s[7] == '0' && s[6] == '0' &&
@@ -189,7 +182,7 @@ namespace Fentevo.Firmware
                 return false;
             if (s[8] != '1')
                 return false;
-            return ret;
+            return true;
         }
 
         public List<byte> dataToByte(ref bool isOk)
@@ -199,10 +192,9 @@ namespace Fentevo.Firmware
             by.Clear();
             bool b;
 
-            bool pom = true;
-            b = false;
+            bool pom;
 
-            int num, i;
+            int i;
             uint sum = 0;
             sumChecked = 0;
 
@@ -223,10 +215,7 @@ namespace Fentevo.Firmware
                 if (pom)
                 {
 
-                    num = s.Length;
-                    byte[] ch = new byte[(num - 1) / 2 + 1];
-
-                    ch = lineToByte(ref s);
+                    byte[] ch = lineToByte(ref s);
                     for (i = 0; i < ch.Length; i++)
                         sumChecked += (ulong)ch[i];
 

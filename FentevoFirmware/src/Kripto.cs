@@ -51,7 +51,7 @@ namespace Fentevo.Firmware
 
             byte[] encrypted = new byte[toEncrypt.Length];
 
-            int bytesWritten = encryptor.TransformBlock(toEncrypt, 0,
+            encryptor.TransformBlock(toEncrypt, 0,
                                 toEncrypt.Length, encrypted, 0);
             encryptor.Dispose();
 
