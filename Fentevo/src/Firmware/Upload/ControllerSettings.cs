@@ -66,34 +66,33 @@ namespace Fentevo.Firmware.Upload {
         /// </summary>
         private async void getControllerSettings() {
             try {
-                var task = Task.Run(() => {
-                    using (var appConn = new FentevoConnector(Controller.CommLine)) {
-                        using (var jc = appConn.Connect(Controller.Address, Controller.CommLine.Bus)) {
-                            Settings = jc.GetSettings();
+                await Task.Run(() => {
+                    using (var connector = new FentevoConnector(Controller.CommLine)) {
+                        using (var fentevoController = connector.Connect(Controller.Address, Controller.CommLine.Bus)) {
+                            Settings = fentevoController.GetSettings();
 
                             // MAC settings and Wi-Fi are read only for V7 to V9 controllers. Other
                             // types leave MacSettings empty.
                             if (FentevoDevices.V7to9Controllers.Contains(Controller.Type)) {
-                                MacSettings = jc.GetMACSettings();
+                                MacSettings = fentevoController.GetMACSettings();
                                 // Wi-Fi is read only over the classic physical protocol, and only
                                 // when the Wi-Fi fuse is set.
                                 if (Controller.CommLine.Protocol == CommunicationProtocol.Classic && Controller.HardwareFuses.HasFlag(HardwareFuses.hfWifiPresent)) {
-                                    WiFiMacAddress = jc.GetWiFiMacAddress();
+                                    WiFiMacAddress = fentevoController.GetWiFiMacAddress();
                                     // Without a Wi-Fi MAC the SSID and access point list stay
                                     // empty.
                                     if (WiFiMacAddress == PhysicalAddress.None) {
                                         MessageBox.Show($"Unable to get WiFi MAC address", "Failed to read WiFi settings",
                                                         buttons: MessageBoxButtons.OK, icon: MessageBoxIcon.Warning);
                                     } else {
-                                        WiFiSsid = jc.GetWiFiSsid();
-                                        WiFiAccessPoints = jc.GetWiFiAccessPoints();
+                                        WiFiSsid = fentevoController.GetWiFiSsid();
+                                        WiFiAccessPoints = fentevoController.GetWiFiAccessPoints();
                                     }
                                 }
                             }
                         }
                     }
                 });
-                await task;
             } catch (Exception exception) {
                 MessageBox.Show(
                     caption: $"Failed to read controller settings on address {Controller.Address}.",
@@ -422,7 +421,7 @@ namespace Fentevo.Firmware.Upload {
             // The combo index equals the language value in the XML: 0 for the first entry, 1 for
             // the second, and so on.
             foreach (XmlElement xmlItem in doc.SelectNodes("//controller//tab[@keyword='Advanced']//grid[@keyword='Controller language']//param[@keyword='ControllerLang']//item")) {
-                cmbLanguage.Items.Add(xmlItem.GetAttribute("label").ToString());
+                cmbLanguage.Items.Add(xmlItem.GetAttribute("label"));
             }
 
             cmbCardNumberLength.DataSource = Enum.GetValues(typeof(CardNumberLength));
@@ -465,8 +464,8 @@ namespace Fentevo.Firmware.Upload {
             grbControllerInfo.Enabled = true;
             grbNetworkSettings.Enabled = true;
 
-            foreach (Control controlFormControl in grbNetworkSettings.Controls) {
-                controlFormControl.Enabled = false;
+            foreach (Control controlGroupBoxControl in grbNetworkSettings.Controls) {
+                controlGroupBoxControl.Enabled = false;
             }
 
             lblVersion.Text = Controller.CommLine.Version;
@@ -519,12 +518,12 @@ namespace Fentevo.Firmware.Upload {
             grbControllerSettings.Enabled = true;
             chbResetController.Enabled = true;
 
-            foreach (Control controlFormControl in grbCommunicationSettings.Controls) {
-                controlFormControl.Enabled = false;
+            foreach (Control controlGroupBoxControl in grbCommunicationSettings.Controls) {
+                controlGroupBoxControl.Enabled = false;
             }
 
-            foreach (Control controlFormControl in grbControllerSettings.Controls) {
-                controlFormControl.Enabled = false;
+            foreach (Control controlGroupBoxControl in grbControllerSettings.Controls) {
+                controlGroupBoxControl.Enabled = false;
             }
 
             lblAddress.Enabled = true;
@@ -604,8 +603,8 @@ namespace Fentevo.Firmware.Upload {
             nudBacklightSensorThreshold.Value = Settings.Get("BacklightSensorThreshold", 0);
             // Percent is mapped to an index of 0..10 over the items "0%".."100%". Integer division
             // truncates, so 55 shows as 50%.
-            cmbBacklightBrightnessDay.SelectedIndex = (int)Settings.Get("BacklightBrightnessDay", 100, 0, 100) / 10;
-            cmbBacklightBrightnessNight.SelectedIndex = (int)Settings.Get("BacklightBrightnessNight", 10, 0, 100) / 10;
+            cmbBacklightBrightnessDay.SelectedIndex = Settings.Get("BacklightBrightnessDay", 100, 0, 100) / 10;
+            cmbBacklightBrightnessNight.SelectedIndex = Settings.Get("BacklightBrightnessNight", 10, 0, 100) / 10;
             btnBacklightIdleColor.BackColor = Settings.Get("ColorsIdle", Color.Black);
             btnBacklightBlockedColor.BackColor = Settings.Get("ColorsBlocked", Color.Black);
             btnBacklightApprovedColor.BackColor = Settings.Get("ColorsApproved", Color.Black);
@@ -752,7 +751,7 @@ namespace Fentevo.Firmware.Upload {
             bool enableDHCP = chbEnableDHCP.Checked;
             try {
 
-                var task = Task.Run(() => {
+                await Task.Run(() => {
                     // A false result is turned into an exception so it reaches the same error path
                     // as a communication failure.
                     if (!FentevoTibboDiscovery.changeSettingsOfTibboDeviceByMac(
@@ -769,7 +768,6 @@ namespace Fentevo.Firmware.Upload {
                     }
 
                 });
-                await task;
                 DialogResult = DialogResult.OK;
             } catch (Exception) {
                 DialogResult = DialogResult.Abort;
@@ -897,32 +895,32 @@ namespace Fentevo.Firmware.Upload {
             }
 
             try {
-                var task = Task.Run(() => {
-                    using (var appConn = new FentevoConnector(Controller.CommLine)) {
-                        using (var jc = appConn.Connect(Controller.Address, Controller.CommLine.Bus)) {
-                            jc.GetApplicationSettings();
+                await Task.Run(() => {
+                    using (var connector = new FentevoConnector(Controller.CommLine)) {
+                        using (var fentevoController = connector.Connect(Controller.Address, Controller.CommLine.Bus)) {
+                            fentevoController.GetApplicationSettings();
 
                             // The session was opened on the old address, so the address change is
                             // sent first. The cached address is then updated so the later reset
                             // handling and the discovery update see the new one.
                             if (address != Controller.Address) {
-                                jc.ChangeControllerAddress(address);
+                                fentevoController.ChangeControllerAddress(address);
                                 Controller.Address = address;
                             }
 
-                            jc.UpdateMACSettings(macSettings);
+                            fentevoController.UpdateMACSettings(macSettings);
                             // Wi-Fi is written only over the classic physical protocol, the same
                             // condition under which it was read.
                             if (Controller.CommLine.Protocol == CommunicationProtocol.Classic) {
-                                jc.UpdateWiFiSettings(wifiSettings);
+                                fentevoController.UpdateWiFiSettings(wifiSettings);
                             }
 
-                            jc.UpdateSystemSettings(systemSettings);
+                            fentevoController.UpdateSystemSettings(systemSettings);
                             // Commit runs only after every update call, so all groups are applied
                             // together.
-                            jc.Commit(true, false, false);
+                            fentevoController.Commit(true, false, false);
                             if (reset) {
-                                jc.Reset();
+                                fentevoController.Reset();
                                 if (AltJ || isNetworkDevice) {
                                     // After a reset the device may come back on another endpoint.
                                     // If the IP and port are unchanged, this waits for it and
@@ -934,8 +932,8 @@ namespace Fentevo.Firmware.Upload {
                                     var oldPort = Settings.Get("IPV4NetPort", 0);
                                     var newPort = systemSettings.Get("IPV4NetPort", 0);
                                     if (oldIp == newIp && oldPort == newPort) {
-                                        jc.WaitForController(30000, false);
-                                        jc.GetKeyManagerStatus();
+                                        fentevoController.WaitForController(30000, false);
+                                        fentevoController.GetKeyManagerStatus();
                                     } else {
                                         // The cached endpoint is rewritten only if it still holds
                                         // the old address, IP and port. An entry that already
@@ -956,11 +954,10 @@ namespace Fentevo.Firmware.Upload {
 
                             // Refreshes the shared discovery entry from the live session, so the
                             // caller sees the written state after OK.
-                            Controller.Update(jc.ToDiscovery());
+                            Controller.Update(fentevoController.ToDiscovery());
                         }
                     }
                 });
-                await task;
                 DialogResult = DialogResult.OK;
             } catch (Exception exception) {
                 DialogResult = DialogResult.Abort;
