@@ -12,8 +12,6 @@ class Check
   {
     bool result = true;
 
-    StringBuilder str = new StringBuilder();
-    str.Append(IP);
     int i;
     int index = i = 0;
     while (result && i < 4)
@@ -49,7 +47,7 @@ class Check
   /// </summary>
   private bool parse(string IP, ref int i)
   {
-    bool result = true;
+    bool result;
 
     // An IP with fewer than four octets runs out of text before the fourth.
     if (i > IP.Length)
@@ -64,11 +62,10 @@ class Check
 
     while (j < str.Length && str.ToString()[j] != '.' && str.ToString()[j] != ',')
     {
-      char test = str.ToString()[j];
       j++;
     }
 
-    bool bResult = result = IsAddressOk(str.Remove(j, str.Length - j).ToString(), ref index);
+    result = IsAddressOk(str.Remove(j, str.Length - j).ToString(), ref index);
 
     i = i + (j + 1);
 

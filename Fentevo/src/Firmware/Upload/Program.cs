@@ -52,7 +52,6 @@ internal static class Program
       }
       catch (Exception ex)
       {
-        string lastError = ex.Message;
         log.LogMessage(Message.EXCEPTION_NONFATAL, "FirmwareUpload: " + ex.Message, "", "", ex, -1);
 
         MessageBox.Show(ex.Message, "Unexpected error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -65,7 +64,6 @@ internal static class Program
       System.Text.StringBuilder str = new System.Text.StringBuilder();
 
       PelmeRia.CommType comm = CommType.UDP;
-      string file = "";
 
       //parse commands
 
@@ -100,7 +98,6 @@ internal static class Program
             str.Remove(0, 5);
             try
             {
-              str.ToString();
               FirmwareCommon decrypt = new FirmwareCommon(str.ToString());
               // fileArray stays empty unless a vhod= argument decrypts; later vhod= arguments
               // replace earlier ones.
@@ -109,7 +106,6 @@ internal static class Program
               if (fileOk)
               {
               Console.Write("\nFile is ok");
-                file = str.ToString();
               }
               else
               {
@@ -135,7 +131,6 @@ internal static class Program
           {
             int commaIndex, commaIndex2;
             commaIndex = commaIndex2 = 0;
-            correct = true;
 
             str.Clear();
             str.Append(s);
@@ -245,7 +240,6 @@ internal static class Program
             {
               PelmeRiaDiscoveryController controller = new PelmeRia.Manager.PelmeRiaDiscoveryController();
 
-              controller = new PelmeRia.Manager.PelmeRiaDiscoveryController();
               controller.CommLine = new PelmeRia.Manager.PelmeRiaDiscoveryCommunicationLine();
               controller.Address = byte.Parse(Address);
               controller.CommLine.IP = IP;
@@ -274,21 +268,21 @@ internal static class Program
       {
         using (FentevoConnector connector = new FentevoConnector(controller.CommLine))
         {
-          using (IFentevoController crw = connector.Connect(controller.Address))
+          using (IFentevoController fentevoController = connector.Connect(controller.Address))
           {
             //--- read the controller settings from controller itself
-            crw.GetApplicationSettings();
+            fentevoController.GetApplicationSettings();
 
-            crw.FirmwareUpload(fileArray);
+            fentevoController.FirmwareUpload(fileArray);
             int version = FirmwareUpload.getVersion(fileArray, controller.Version, controller.CommLine.Protocol);
             
             // Only after a successful upload check is the controller disconnected, waited on for
             // up to 30 s and its keypad reset.
             if (FirmwareUpload.checkFileUpload(version, controller.Version, controller.CommLine.Protocol))
             {
-              crw.Disconnect();
-              crw.WaitForController(30000, false);
-              crw.ResetScrKeypad();
+              fentevoController.Disconnect();
+              fentevoController.WaitForController(30000, false);
+              fentevoController.ResetScrKeypad();
             }
           }//connected to the controller
         }//Fentevo connector
