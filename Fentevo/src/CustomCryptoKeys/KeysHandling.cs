@@ -34,8 +34,6 @@ namespace Fentevo.CustomCryptoKeys
         internal static bool LoadKey(string keyFile, KeyTypes keyType, ref FentevoCryptoKey key)
         {
 
-            var keyTypeStr = keyType.ToString();
-
             if (File.Exists(keyFile))
             {
                 var xmlText = File.ReadAllText(keyFile);

@@ -78,16 +78,16 @@ namespace Fentevo.Firmware.Upload {
             if (string.IsNullOrEmpty(fileName)) {
                 return new Version();
             }
-            string[] missingVersions = fileName.Split('-', 'v').Last().Split('.');
+            string[] versionParts = fileName.Split('-', 'v').Last().Split('.');
             int major,
                 minor,
                 build,
                 revision;
-            if (missingVersions.Length != 5
-                || !int.TryParse(missingVersions[0], out major)
-                || !int.TryParse(missingVersions[1], out minor)
-                || !int.TryParse(missingVersions[2], out build)
-                || !int.TryParse(missingVersions[3], out revision)) {
+            if (versionParts.Length != 5
+                || !int.TryParse(versionParts[0], out major)
+                || !int.TryParse(versionParts[1], out minor)
+                || !int.TryParse(versionParts[2], out build)
+                || !int.TryParse(versionParts[3], out revision)) {
                 return new Version();
             }
             return new Version(major, minor, build, revision);

@@ -1327,7 +1327,7 @@ namespace Fentevo.Firmware.Upload
             this.btnSaveCryptoKey.TabIndex = 2;
             this.btnSaveCryptoKey.Text = "Save key";
             this.btnSaveCryptoKey.UseVisualStyleBackColor = true;
-            this.btnSaveCryptoKey.Click += new System.EventHandler(this.btnSaveV9CommKey_Click);
+            this.btnSaveCryptoKey.Click += new System.EventHandler(this.btnSaveCryptoKey_Click);
             // 
             // txtGenerationDate
             // 

@@ -194,7 +194,7 @@ namespace Fentevo.Firmware.Upload
             GenerateKey(KeyTypes.Lockart);
         }
 
-        private void btnSaveV9CommKey_Click(object sender, EventArgs e)
+        private void btnSaveCryptoKey_Click(object sender, EventArgs e)
         {
             if (selectedKey == null)
                 return;

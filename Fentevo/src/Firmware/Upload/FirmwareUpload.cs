@@ -266,7 +266,6 @@ namespace Fentevo.Firmware.Upload
             if (language == null || language == "")
                 language = "en";
 
-            xmlSettingsFile = string.Empty;
             // Settings are stored per user as an XML file named after the executable in the
             // roaming application data folder. The Create option makes sure the folder exists.
             xmlSettingsFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(Application.ExecutablePath) + ".xml";
@@ -283,8 +282,7 @@ namespace Fentevo.Firmware.Upload
                                 case "LastTCPPort":
                                     if (reader.Read())
                                     {
-                                        int port = 1001;
-                                        string val = reader.Value.Trim();
+                                        int port;
                                         // If the text does not parse, TryParse sets the port to 0.
                                         // The range check then keeps the designer default unless 0
                                         // is allowed by the control.
@@ -300,8 +298,7 @@ namespace Fentevo.Firmware.Upload
                                 case "LastLockartTCPPort":
                                     if (reader.Read())
                                     {
-                                        int portLockart = 1001;
-                                        string val = reader.Value.Trim();
+                                        int portLockart;
                                         // The same parse and range rule applies to the
                                         // configuration port.
                                         Int32.TryParse(reader.Value.Trim(), out portLockart);
@@ -423,8 +420,7 @@ namespace Fentevo.Firmware.Upload
                         {
                             // The application settings are read before the action runs. The action
                             // receives the current settings and can change them.
-                            PelmeRia.FentevoData Data = fentevoController.GetApplicationSettings();
-                            action(controller, fentevoController, Data);
+                            action(controller, fentevoController, fentevoController.GetApplicationSettings());
                             // The list entry is refreshed from the live controller only when the
                             // action did not throw. On failure the entry keeps its previous data.
                             controller.Update(fentevoController.ToDiscovery());
@@ -460,7 +456,7 @@ namespace Fentevo.Firmware.Upload
 
         private void ProgressChanged(Fentevo.FentevoLib.Utils.TaskState state)
         {
-            int progress = 0;
+            int runningCount = 0;
             int successCount = 0;
             int failCount = 0;
             int cancelCount = 0;
@@ -491,7 +487,7 @@ namespace Fentevo.Firmware.Upload
                         // New and Active both count as still running. As long as any controller is
                         // running, the bar shows the overall state instead of a final summary.
                         case TaskProgressStatus.New:
-                        case TaskProgressStatus.Active: progress++; break;
+                        case TaskProgressStatus.Active: runningCount++; break;
                         case TaskProgressStatus.Success: successCount++; break;
                         case TaskProgressStatus.Fail: failCount++; break;
                         case TaskProgressStatus.Cancel: cancelCount++; break;
@@ -504,7 +500,7 @@ namespace Fentevo.Firmware.Upload
             }
 
             // Parodykite bendrą pažangą
-            if (progress > 0)
+            if (runningCount > 0)
             {
                 progressBar1.Value = GetProgress(state);
                 toolStripStatusBottomLabel.ForeColor = GetProgressColor(state);
