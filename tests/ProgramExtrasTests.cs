@@ -160,7 +160,7 @@ namespace Tests
             }
         }
 
-        // ---- issue 8: crypto keys and the custom V9 key
+        // ---- crypto keys and the custom V9 key
 
         [Fact]
         public void KeyFileKeepsSavedKeysAndDeletesOne()
@@ -218,7 +218,7 @@ namespace Tests
             Assert.True(Answers("COM3", 0, 1, newKey));
         }
 
-        // ---- issue 9: network modules
+        // ---- network modules
 
         [Fact]
         public void ChangedModuleSettingsShowOnTheNextDiscovery()
@@ -241,7 +241,7 @@ namespace Tests
             Assert.True(Answers("127.0.0.1", 1002, 1, null));
         }
 
-        // ---- issue 10: the update list
+        // ---- the update list
 
         [Fact]
         public void UpdateListKeepsOnlyNewerVersionsAndTheChosenOneIsStarted()
@@ -291,7 +291,7 @@ namespace Tests
             }
         }
 
-        // ---- issue 11: Lockart configuration and Advanced
+        // ---- Lockart configuration and Advanced
 
         [Theory]
         [InlineData(0, 0, "Configuration card set.")]

@@ -115,7 +115,7 @@ namespace Tests
             return packed;
         }
 
-        // ---- issue 5: search, list, settings file
+        // ---- search, list, settings file
 
         [Theory]
         [InlineData("COM3", "Search succeeded on 3 devices.", "9Y1 1,9Y2 2,TR1 5")]
@@ -223,7 +223,7 @@ namespace Tests
             }
         }
 
-        // ---- issue 6: firmware upload
+        // ---- firmware upload
 
         [Fact]
         public void CommandLineUploadsToEachTransportAndSkipsAMalformedController()
@@ -276,7 +276,7 @@ namespace Tests
             }
         }
 
-        // ---- issue 7: operations and the settings dialogs
+        // ---- operations and the settings dialogs
 
         [Theory]
         [InlineData("btnReset_Click", "Reset", "ExecuteFunction Reset")]
